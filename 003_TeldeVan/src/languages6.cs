@@ -11,7 +11,7 @@ partial class Translations {
    }
 }
 
-partial class Languages { 
+static partial class Languages { 
    private static Languages6 lcl6 = new Languages6();
    public static void ToLanguage6(this Translations.Country6 country) {
       lcl6.setLanguage6(country);
@@ -19,4 +19,19 @@ partial class Languages {
 }
 
 partial class Languages6 { 
+   // Stores the culture of the country's language in the Culture setting; it applies at the next start.
+   public void setLanguage6(Translations.Country6 country) {
+      string sCulture;
+      switch (country) {
+         case Translations.Country6.Costa_Rica: sCulture = "es"; break;
+         case Translations.Country6.Cote_d_Ivore: sCulture = "fr"; break;
+         case Translations.Country6.Croatia: sCulture = "hr"; break;
+         case Translations.Country6.Cuba: sCulture = "es"; break;
+         case Translations.Country6.Cyprus: sCulture = "el"; break;
+         case Translations.Country6.Czech_Republic: sCulture = "cs"; break;
+         default: return;
+      }
+      TeldeVan.Properties.Settings.Default.Culture = sCulture;
+      TeldeVan.Properties.Settings.Default.Save();
+   }
 }

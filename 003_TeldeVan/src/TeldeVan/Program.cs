@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using CalsariaSupport;
 
 namespace TeldeVan
 {

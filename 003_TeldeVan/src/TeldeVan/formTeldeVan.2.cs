@@ -366,6 +366,7 @@ namespace TeldeVan
             progressDownload.Visible = false;
             progressBarDownloadCalsariaCHART.Visible = progressBarDownloadCalsariaDYNAM.Visible = false;
             progressBarDownloadCalsariaSPEC_E.Visible = progressBarDownloadCalsariaSPEC_P.Visible = progressBarDownloadCalsariaSPEC.Visible = false;
+            progressBarDownloadCalsariaPLOT.Visible = false;
             progressBarDownloadCalsariaINSERT.Visible = false;
             progressBarDownloadConfigurator.Visible = false;
             progressBarDownloadLEDCorssConfig.Visible = false;
@@ -701,15 +702,17 @@ namespace TeldeVan
         {
             try
             {
-                if (File.Exists(sCalsariaDYNAMPath + "DYNAM II Help.chm"))
+                // The path holds the program file, so the help files are looked for in its folder.
+                string sDYNAMFolder = Path.GetDirectoryName(sCalsariaDYNAMPath) + "\\";
+                if (File.Exists(sDYNAMFolder + "DYNAM II Help.chm"))
                 {
-                    Help.ShowHelp(null, sCalsariaDYNAMPath + "DYNAM II Help.chm", HelpNavigator.Topic, "calsariaCHART.htm");
+                    Help.ShowHelp(null, sDYNAMFolder + "DYNAM II Help.chm", HelpNavigator.Topic, "calsariaCHART.htm");
                 }
                 else
                 {
-                    if (File.Exists(sCalsariaDYNAMPath + "calsariaDYNAM_Help.chm"))
+                    if (File.Exists(sDYNAMFolder + "calsariaDYNAM_Help.chm"))
                     {
-                        Help.ShowHelp(null, sCalsariaDYNAMPath + "calsariaDYNAM_Help.chm", HelpNavigator.Topic, "calsariaCHART.htm");
+                        Help.ShowHelp(null, sDYNAMFolder + "calsariaDYNAM_Help.chm", HelpNavigator.Topic, "calsariaCHART.htm");
                     }
                 }
             }

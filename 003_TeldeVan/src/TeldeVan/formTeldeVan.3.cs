@@ -20,15 +20,17 @@ namespace TeldeVan
         {
             try
             {
+                // The path holds the program file, so the help files are looked for in its folder.
+                string sDYNAMFolder = System.IO.Path.GetDirectoryName(sCalsariaDYNAMPath) + "\\";
                 // The first help file that exists is opened. If neither exists, nothing happens
                 // and no message is shown.
-                if (System.IO.File.Exists(sCalsariaDYNAMPath + "DYNAM II Help.chm"))
+                if (System.IO.File.Exists(sDYNAMFolder + "DYNAM II Help.chm"))
                 {
-                    System.Diagnostics.Process.Start("\"" + sCalsariaDYNAMPath + "DYNAM II Help.chm\"");
+                    System.Diagnostics.Process.Start("\"" + sDYNAMFolder + "DYNAM II Help.chm\"");
                 }
-                else if (System.IO.File.Exists(sCalsariaDYNAMPath + "calsariaDYNAM_Help.chm"))
+                else if (System.IO.File.Exists(sDYNAMFolder + "calsariaDYNAM_Help.chm"))
                 {
-                    System.Diagnostics.Process.Start("\"" + sCalsariaDYNAMPath + "calsariaDYNAM_Help.chm\"");
+                    System.Diagnostics.Process.Start("\"" + sDYNAMFolder + "calsariaDYNAM_Help.chm\"");
                 }
             }
             catch (Exception ex)
@@ -241,7 +243,7 @@ namespace TeldeVan
                     {
                         StartInfo =
                         {
-                            FileName = "\"" + sCalsariaINSERTPath + "\"",
+                            FileName = sCalsariaINSERTPath,
                             WorkingDirectory = sCalsariaINSERTPath,
                             UseShellExecute = true,
                             Arguments = string.Empty

@@ -394,6 +394,22 @@ namespace TeldeVan
         }
 
         /// <summary>
+        /// Opens the download of the new TeldeVan version, which the refused-download message
+        /// points users to, with the shell.
+        /// </summary>
+        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try
+            {
+                Process.Start(TeldeVan.Properties.Settings.Default.TeldeVan);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Translations.sError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+        }
+
+        /// <summary>
         /// objWyBus is null when initWyBus failed or never ran, so it is only released when it
         /// exists.
         /// </summary>

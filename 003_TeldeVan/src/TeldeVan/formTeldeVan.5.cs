@@ -10,7 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using WyBusCLR;
 using System.Drawing;
 
 namespace TeldeVan {
@@ -141,8 +140,8 @@ namespace TeldeVan {
             tabControl.TabPages[2].ToolTipText = Translations.sToolTipBtnCalsariaPROFESSIONAL;
             tabControl.TabPages[3].ToolTipText = Translations.sToolTipBtnCalsariaSPEC;
             _tooltip.SetToolTip(btnMonitoring, Translations.sToolTipBtnMonitoring);
-            tabControl.TabPages[4].ToolTipText = Translations.sToolTipBtnCalsariaCHART;
-            tabControl.TabPages[5].ToolTipText = Translations.sToolTipBtnCalsariaPLOT;
+            tabControl.TabPages[4].ToolTipText = Translations.sToolTipBtnCalsariaPLOT;
+            tabControl.TabPages[5].ToolTipText = Translations.sToolTipBtnCalsariaCHART;
             tabControl.TabPages[6].ToolTipText = Translations.sToolTipBtnCalsariaDYNAM;
             _tooltip.SetToolTip(btnInterface, Translations.sToolTipBtnInterface);
             tabControl.TabPages[7].ToolTipText = Translations.sToolTipBtnCalsariaINSERT;

@@ -1,7 +1,5 @@
 using Microsoft.Win32;
 using System.Windows.Forms;
-using CalsariaBusCLR;
-using CalsariaSupport;
 using System.IO.Compression;
 using System.Xml.Serialization;
 

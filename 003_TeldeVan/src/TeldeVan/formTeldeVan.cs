@@ -10,11 +10,6 @@ using System.Windows.Forms;
 
 using Calsaria.WyBus;
 using System.IO.Compression;
-using CalsariaSupportLibrary;
-using Calsaria.WyExplorer;
-using Calsaria.WyConnectLicense;
-
-using CalsariaSupportLibrary;
 
 namespace TeldeVan
 {
@@ -152,10 +147,9 @@ namespace TeldeVan
             }
 
 
-            // The null test is made on DynamIIVersionInfo, but the "http" tests are made on
-            // DynamII. A download link that still contains the "DYNAM II - *.*.*.exe" wildcard
-            // name goes to the local branch below.
-            if (Properties.Settings.Default.DynamIIVersionInfo != null && Properties.Settings.Default.DynamII.Contains("http") && !Properties.Settings.Default.DynamII.Contains(@"DYNAM II - *.*.*.exe"))
+            // A download link that still contains the "DYNAM II - *.*.*.exe" wildcard name goes to
+            // the local branch below.
+            if (Properties.Settings.Default.DynamII != null && Properties.Settings.Default.DynamII.Contains("http") && !Properties.Settings.Default.DynamII.Contains(@"DYNAM II - *.*.*.exe"))
             {
                 sPath = Properties.Settings.Default.DynamIIVersionInfo;
                 sVersionDynamII = SearchVersion(sPath, "SW calsariaDYNAM", "LATEST VERSION");
@@ -307,9 +301,7 @@ namespace TeldeVan
                     sVersionLEDCrossConfig = "";
                 }
             }
-            // The null test is made on FirmwareLoaderVersionInfo, while the "http" tests are made
-            // on FirmwareLoader.
-            if (Properties.Settings.Default.FirmwareLoaderVersionInfo != null && Properties.Settings.Default.FirmwareLoader.Contains("http") && !Properties.Settings.Default.FirmwareLoader.Contains("setup_FirmwareLoaderCalsaria.*.*.*.exe"))
+            if (Properties.Settings.Default.FirmwareLoader != null && Properties.Settings.Default.FirmwareLoader.Contains("http") && !Properties.Settings.Default.FirmwareLoader.Contains("setup_FirmwareLoaderCalsaria.*.*.*.exe"))
             {
                 sPath = Properties.Settings.Default.FirmwareLoaderVersionInfo;
                 sVersionFirmwareLoader = SearchVersion(sPath, "Applications:", "Firmware Loader Calsaria");
