@@ -17,11 +17,14 @@ namespace garbeLio
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            bool blnMutexAcquired = false;
+
             try
             {
                 // A zero timeout returns at once instead of waiting for the running copy to exit.
                 if (mutex.WaitOne(TimeSpan.Zero, true))
                 {
+                    blnMutexAcquired = true;
                     MainWindow mainWindow = new MainWindow();
                     mainWindow.Initialize(e.Args);
                     mainWindow.Show();
@@ -29,17 +32,22 @@ namespace garbeLio
                 else
                 {
                     MessageBox.Show("Only one instance of garbeLio can run at a time!");
+                    // No window was opened, so the application would not end on its own.
+                    Shutdown();
                 }
 
             }
             catch (Exception Message)
             {
                 MessageBox.Show(Message.Message);
+                Shutdown();
             }
             finally
             {
-                // Runs on every path, including the refusal and the error path.
-                mutex.ReleaseMutex();
+                // Released only when acquired, since ReleaseMutex throws for a thread that does
+                // not own the mutex.
+                if (blnMutexAcquired)
+                    mutex.ReleaseMutex();
             }
 
         }

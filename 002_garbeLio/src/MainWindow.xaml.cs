@@ -695,6 +695,8 @@ namespace garbeLio
                     break;
                 case EState.StartSamplingFailed:
                     {
+                        // Sampling started on its own at init has no device view yet.
+                        createDevicesView();
                         _pageDevices.SetPushInfo("Start Sampling has failed!");
                         // A failed start sends the user back to device selection.
                         SetState(EState.SelectDevices);
@@ -960,6 +962,8 @@ namespace garbeLio
             catch (WyBusException ex)
             {
                 _wyBus.LogError("Start sampling failed with error {0}", ex.ErrorCode);
+                SetState(EState.StartSamplingFailed);
+                return;
             }
 
             SetState(EState.Sampling);
@@ -1083,6 +1087,11 @@ namespace garbeLio
 
         private void OnFwUpdateComplete(int result)
         {
+            _wyBus.OnProgressUpdate -= OnWyBusFwUpdateProgress;
+            // The device view is shown first, with the devices read again so the new version is
+            // listed, and then the result message appears on it.
+            SetState(EState.DevicesView);
+            _pageDevices.UpdateDevices();
             if (result != 0)
             {
                 _pageDevices.SetPushInfo("ERROR: Firmware update has FAILED");
@@ -1091,10 +1100,6 @@ namespace garbeLio
             {
                 _pageDevices.SetPushInfo("Firmware update successfully done");
             }
-            _wyBus.OnProgressUpdate -= OnWyBusFwUpdateProgress;
-            // After an update the user goes back to interface selection so devices can be scanned
-            // again.
-            SetState(EState.SelectInterface);
         }
 
         private void startChangeWyBusAddress(WyBusDevice selectedDevice, int newWyBusAddress)
@@ -1134,11 +1139,31 @@ namespace garbeLio
             catch (WyBusException)
             {
                 _pageDevices.SetPushInfo("ERROR: Change wyBus Address failed!");
+                return;
             }
             _pageDevices.SetPushInfo(String.Format("WyBus Address of device {0} changed to {1}", selectedDevice.Name, newWyBusAddress));
         }
 
         #endregion
+
+        private void ShowAbout()
+        {
+            UCalsariaABOUT about = new UCalsariaABOUT();
+            about.TraceEnabled = _bIsTraceEnabled;
+            about.TraceEnabledChanged += OnAboutTraceEnabledChanged;
+            Window wndAbout = new Window()
+            {
+                Title = "Info",
+                Content = about,
+                Owner = this,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner
+            };
+            wndAbout.ShowDialog();
+            // The bus takes the trace level when it starts, so the choice is kept for the next start.
+            Properties.Settings.Default.is_wybus_trace_on = _bIsTraceEnabled;
+            Properties.Settings.Default.Save();
+        }
 
         private void OnAboutTraceEnabledChanged(object sender, EventArgs e)
         {

@@ -198,19 +198,19 @@ namespace garbeLio
             switch (unit)
             {
                 case EDisplayUnit.um_m:
-                    tmpAngle = new Angle(radian, AngleUnit.mgon_);
+                    tmpAngle = new Angle(radian, AngleUnit.MicroMeterPerMeter);
                     break;
                 case EDisplayUnit.mm_m:
-                    tmpAngle = new Angle(radian, AngleUnit.arcmin);
+                    tmpAngle = new Angle(radian, AngleUnit.MilliMeterPerMeter);
                     break;
                 case EDisplayUnit.deg:
-                    tmpAngle = new Angle(radian, AngleUnit.deg);
+                    tmpAngle = new Angle(radian, AngleUnit.Degree);
                     break;
                 case EDisplayUnit.mRad:
-                    tmpAngle = new Angle(radian, AngleUnit.rad);
+                    tmpAngle = new Angle(radian, AngleUnit.MilliRadian);
                     break;
                 default:
-                    tmpAngle = new Angle(radian, AngleUnit.gon_);
+                    tmpAngle = new Angle(radian, AngleUnit.Radian);
                     break;
             }
 

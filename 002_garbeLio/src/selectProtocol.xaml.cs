@@ -98,8 +98,7 @@ namespace garbeLio
 
         public override void Next()
         {
-            // Only FormatException is caught, so invalid text keeps the user on this page; an
-            // address over 255 raises OverflowException instead.
+            // Invalid text, and an address over 255, keep the user on this page.
             try {
                 setWyBusAddress(ref _minAddressStd, txtStdStart.Text, 1);
                 Properties.Settings.Default["stdAddressStart"] = _minAddressStd;
@@ -111,6 +110,10 @@ namespace garbeLio
                 Properties.Settings.Default["extAddressEnd"] = _maxAddressExt;
             }
             catch (FormatException)
+            {
+                return;
+            }
+            catch (OverflowException)
             {
                 return;
             }
