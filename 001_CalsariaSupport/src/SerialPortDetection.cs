@@ -184,17 +184,17 @@ namespace Calsaria.Support
             switch (serialPortType)
             {
                 case SerialPortType.USB:
-                    return Resources.USB_16;
+                    return Properties.Resources.USB_16;
                 case SerialPortType.BuiltIn:
-                    return Resources.SerialPort_16;
+                    return Properties.Resources.SerialPort_16;
                 case SerialPortType.Bluetooth:
-                    return Resources.Bluetooth_16;
+                    return Properties.Resources.Bluetooth_16;
                 case SerialPortType.Unknown:
                 // Unknown and Disencouradged share an icon. DrawListEntry tells them apart by
                 // styling.
                 case SerialPortType.Disencouradged:
                 default:
-                    return Resources.Unknown_16;
+                    return Properties.Resources.Unknown_16;
             }
         }
     }

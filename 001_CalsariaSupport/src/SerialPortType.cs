@@ -1,6 +1,5 @@
 using System.IO.Ports;
 using System.Windows.Forms;
-using Calsaria.Support.Threading;
 using Calsaria.Support.Resources;
 
 namespace Calsaria.Support

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO.Ports;
 using System.Management;
 using Calsaria.Support.ComponentModel;
-using Calsaria.Support.IO.Protocol;
 
 namespace Calsaria.Support.IO
 {

@@ -485,17 +485,17 @@ namespace Calsaria.Support.IO
 
         private static void V(string message, params object[] args)
         {
-            Log.V(LogName, message, args);
+            Log.LogVerbose(LogName, message, args);
         }
 
         private static void I(string message, params object[] args)
         {
-            Log.I(LogName, message, args);
+            Log.LogInfo(LogName, message, args);
         }
 
         private static void W(string message, params object[] args)
         {
-            Log.W(LogName, message, args);
+            Log.LogWarn(LogName, message, args);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Calsaria.WyBus;
 
 namespace Calsaria.Support.IO
 {
@@ -298,8 +299,11 @@ namespace Calsaria.Support.IO
 		#endregion
 	}
 
-
-
-
-	
+	/// <summary>
+	/// Bereich der Set-Informationen im Eeprom (Bytes 70 bis 153); die Felder werden nicht einzeln gelesen.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 84)]
+	public struct SetInformationList
+	{
+	}
 }

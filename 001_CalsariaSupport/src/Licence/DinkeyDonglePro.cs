@@ -400,11 +400,11 @@ namespace Calsaria.Support.Licence
                     case ErrorCodes.NO_ERROR:
                         return Calsaria.Support.Properties.Resources.Licence_Status_NoError;
                     case ErrorCodes.NO_DONGLES_DETECTED:
-                        return string.Format( Resources.Licence_Dinkey_NoDongle, _applicationName );
+                        return string.Format( Properties.Resources.Licence_Dinkey_NoDongle, _applicationName );
                     case ErrorCodes.WRONG_TYPE_OF_DONGLE:
                     case ErrorCodes.WRONG_DONGLE_MODEL:
                     case ErrorCodes.UNEXPECTED_RUNTIME_CODE:
-                        return string.Format( Resources.Licence_Dinkey_WrongDongle, _applicationName ) + " " + ((int) errorCode).ToString();
+                        return string.Format( Properties.Resources.Licence_Dinkey_WrongDongle, _applicationName ) + " " + ((int) errorCode).ToString();
                 }
                 // Any other code is shown through the generic format, followed by its numeric
                 // value.

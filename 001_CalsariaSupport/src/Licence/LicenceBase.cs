@@ -28,7 +28,7 @@ namespace Calsaria.Support.Licence
                 if ( CanExpire )
                 {
                     if ( ExpiryDate < DateTime.Now )
-                        return Resources.Licence_Status_Expired;
+                        return Properties.Resources.Licence_Status_Expired;
                     return ExpiryDate.ToShortDateString();
                 }
                 return Calsaria.Support.Properties.Resources.Licence_Status_Never;

@@ -1,5 +1,4 @@
 using System;
-using Calsaria.Support.Common;
 
 namespace Calsaria.Support.Maths
 {

@@ -8,7 +8,7 @@ namespace Calsaria.Support.Maths
     /// </summary>
     class CLine
     {
-        static int _undf = ARL.Database.Geometry.CISO1101._undf;
+        static int _undf = CISO1101._undf;
         public int m_anIndexR;
         public int m_anIndexL;
 

@@ -76,9 +76,9 @@ namespace Calsaria.Support.Maths
                 }
                 Fitlin datafit = new Fitlin(X, Z, Weight, Line3DToApproximate);
                 datafit.Fit();
-                m_dRegressionCoeff[0] = datafit.A[0];
-                m_dRegressionCoeff[1] = datafit.A[1];
-                m_dRegressionCoeff[2] = datafit.A[2];
+                m_dRegressionCoeff[0] = datafit.Parameters[0];
+                m_dRegressionCoeff[1] = datafit.Parameters[1];
+                m_dRegressionCoeff[2] = datafit.Parameters[2];
             }
         }
 

@@ -7,7 +7,7 @@ namespace Calsaria.Support.Maths
     /// </summary>
     class CTriangle
     {
-        static int _undf = ARL.Database.Geometry.CISO1101._undf;
+        static int _undf = CISO1101._undf;
         private CVector[] m_pPoint;
         public int[] m_anIndex = new int[3];
 

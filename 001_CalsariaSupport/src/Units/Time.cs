@@ -544,7 +544,7 @@ namespace Calsaria.Support.Units
         /// "millisecond" from being read as minutes. Units must appear in that order to be picked
         /// up by one match.
         /// </summary>
-        private const string _parseTimeStringRegex = @"(?:([+-]?\d*[.,]?\d*)\s*d(?:ay)?)?\s*(?:([+-]?\d*[.,]?\d*)\s*h(?:ours|our|r)?)?\s*(?:([+-]?\d*[.,]?\d*)\s*(?!millisecond|ms)(?:minutes|minute|min|m))?\s*(?:([+-]?\d*[.,]?\d*)\s*s(?:econds|econd|ec)?)?\s*(?:([+-]?\d*[.,]?\d*)\s*(?:millsecond|ms))?";
+        private const string _parseTimeStringRegex = @"(?:([+-]?\d*[.,]?\d*)\s*d(?:ay)?)?\s*(?:([+-]?\d*[.,]?\d*)\s*h(?:ours|our|r)?)?\s*(?:([+-]?\d*[.,]?\d*)\s*(?!millisecond|ms)(?:minutes|minute|min|m))?\s*(?:([+-]?\d*[.,]?\d*)\s*s(?:econds|econd|ec)?)?\s*(?:([+-]?\d*[.,]?\d*)\s*(?:millisecond|ms))?";
     }
 
     /// <summary>
@@ -555,7 +555,7 @@ namespace Calsaria.Support.Units
         /// <summary>
         /// Uses 3 trailing digits, while a Unit instance's own settings default to 2.
         /// </summary>
-        public static readonly UnitFormatSettings DefaultUnitFormatSettings = new UnitFormatSettings(LeadingDigits: 1, TrailingDigits: 3, ShowPostfix: true);
+        public static readonly UnitFormatSettings DefaultUnitFormatSettings = new UnitFormatSettings(leadingDigits: 1, trailingDigits: 3, showPostfix: true);
 
         /// <summary>
         /// Gets or sets the allowed time units auto display

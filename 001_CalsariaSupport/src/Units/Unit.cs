@@ -96,23 +96,4 @@ namespace Calsaria.Support.Units {
         #endregion
 
     }
-
-    /// <summary>
-    /// Describes how to display an <see cref="Unit"/>
-    /// </summary>
-    public struct UnitFormatSettings {
-        public int LeadingDigits;
-        public int TrailingDigits;
-        public bool ShowPostfix;
-
-        /// <summary>
-        /// Parameter names match the field names so callers can pass named arguments such as
-        /// TrailingDigits: 3.
-        /// </summary>
-        public UnitFormatSettings(int LeadingDigits = 1, int TrailingDigits = 2, bool ShowPostfix = true) {
-            this.LeadingDigits = LeadingDigits;
-            this.TrailingDigits = TrailingDigits;
-            this.ShowPostfix = ShowPostfix;
-        }
-    }
 }
