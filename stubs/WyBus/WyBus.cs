@@ -91,7 +91,8 @@ namespace Calsaria.WyBus
 			{
 				string folder = Path.GetDirectoryName(logFile);
 				if (!string.IsNullOrEmpty(folder)) Directory.CreateDirectory(folder);
-				_log = new StreamWriter(logFile, true) { AutoFlush = true };
+				// Shared, so that another bus object or a reader can open the same log file.
+				_log = new StreamWriter(new FileStream(logFile, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)) { AutoFlush = true };
 			}
 			Write(WyBusLogLevel.Info, "WyBus started, ini file '{0}'", iniFile);
 			if (!string.IsNullOrEmpty(iniFile) && File.Exists(iniFile))
@@ -289,7 +290,12 @@ namespace Calsaria.WyBus
 				DateTime.Now, level, _appName, string.Format(CultureInfo.InvariantCulture, format, args));
 			lock (_logSync)
 			{
-				if (_log != null && level >= _logLevel) _log.WriteLine(line);
+				if (_log != null && level >= _logLevel)
+				{
+					// Another writer may have appended meanwhile.
+					_log.BaseStream.Seek(0, SeekOrigin.End);
+					_log.WriteLine(line);
+				}
 				if (level >= _consoleLogLevel) Console.WriteLine(line);
 			}
 		}
@@ -305,7 +311,7 @@ namespace Calsaria.WyBus
 		void raise(Action action)
 		{
 			Dispatcher dispatcher = _dispatcher;
-			if (dispatcher != null && !dispatcher.CheckAccess()) dispatcher.BeginInvoke(action);
+			if (dispatcher != null && !dispatcher.CheckAccess()) dispatcher.BeginInvoke(DispatcherPriority.Normal, action);
 			else action();
 		}
 

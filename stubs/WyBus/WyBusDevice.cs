@@ -39,8 +39,6 @@ namespace Calsaria.WyBus
 			+ (string.IsNullOrEmpty(SubDevicePostfix) ? "" : "/" + SubDevicePostfix);
 
 		public bool Supports(WyBusDeviceFeature feature) => Features.Contains(feature);
-
-		public override string ToString() => Name;
 	}
 
 	public class WyBusDeviceMultiTC : WyBusDevice
@@ -57,7 +55,7 @@ namespace Calsaria.WyBus
 
 		public override bool IsMeasuringDevice => true;
 		public override bool IsInclinationDevice => Inclination;
-		public bool IsConnected { get; private set; }
+		internal bool IsConnected { get; private set; }
 
 		public void Connect()
 		{

@@ -72,10 +72,10 @@ namespace Calsaria.WyBus
 	/// <summary>The addresses start..end (inclusive) to scan with one protocol on the given interfaces.</summary>
 	public class ScanRange
 	{
-		public byte Start { get; }
-		public byte End { get; }
-		public WyBusProtocolType Protocol { get; }
-		public string[] Urls { get; }
+		internal byte Start { get; }
+		internal byte End { get; }
+		internal WyBusProtocolType Protocol { get; }
+		internal string[] Urls { get; }
 
 		public ScanRange(byte start, byte end, WyBusProtocolType protocol, string[] urls)
 		{
