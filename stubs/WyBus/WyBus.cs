@@ -382,21 +382,29 @@ namespace Calsaria.WyBus
 			lock (_sync) return _available.Find(d => d.Address == address);
 		}
 
+		/// <summary>The device itself and its sub-devices: the devices at its address with its serial number.</summary>
+		List<WyBusDevice> physicalDevice(WyBusDevice device)
+		{
+			lock (_sync)
+			{
+				return _busDevices.FindAll(d => d == device || (d.Interface == device.Interface && d.Address == device.Address
+					&& device.SerialNumber.Length > 0 && d.SerialNumber == device.SerialNumber));
+			}
+		}
+
 		/// <summary>Moves a device (with its sub-devices) to another address on its interface.</summary>
 		internal void MoveDevice(WyBusDevice device, byte address)
 		{
 			lock (_sync)
 			{
-				WyBusDevice there = _busDevices.Find(d => d.Interface == device.Interface && d.Address == address && d.SerialNumber != device.SerialNumber);
+				List<WyBusDevice> moving = physicalDevice(device);
+				WyBusDevice there = _busDevices.Find(d => d.Interface == device.Interface && d.Address == address && !moving.Contains(d));
 				if (there != null)
 				{
 					throw new WyBusException(ErrorAddressInUse, $"Address {address} is used by {there.Name}");
 				}
 				int oldAddress = device.Address;
-				foreach (WyBusDevice d in _busDevices.Where(d => d.Interface == device.Interface && d.Address == oldAddress && d.SerialNumber == device.SerialNumber))
-				{
-					d.Address = address;
-				}
+				moving.ForEach(d => d.Address = address);
 				Write(WyBusLogLevel.Info, "Device {0} moved from address {1} to {2}", device.Name, oldAddress, address);
 			}
 		}
@@ -576,7 +584,7 @@ namespace Calsaria.WyBus
 					Thread.Sleep(FirmwareBlockTime);
 					raiseProgress((block + 1) * 100 / blocks);
 				}
-				device.Firmware = firmware.Version;
+				physicalDevice(device).ForEach(d => d.Firmware = firmware.Version);
 				Write(WyBusLogLevel.Info, "Firmware update of {0} done, version {1}", device.URL, device.Firmware);
 				return 0;
 			}
