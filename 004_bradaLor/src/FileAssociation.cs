@@ -35,8 +35,10 @@ namespace bradaLor
                 
                 oFileTypeKey.SetValue("", progID);
 
+                // The description belongs to the ProgID's own key; the extension key's default
+                // value keeps the ProgID that IsAssociated compares.
                 if (description != null)
-                    oFileTypeKey.SetValue("", description);
+                    oSoftware.CreateSubKey(progID).SetValue("", description);
 
                 RegistryKey oDefaultIconKey = oFileTypeKey.CreateSubKey("DefaultIcon");
                 if (oDefaultIconKey == null)
@@ -84,7 +86,7 @@ namespace bradaLor
                     return false;
 
 
-                string strProgID = oFileTypeKey.GetValue("").ToString(); 
+                string strProgID = oFileTypeKey.GetValue("") as string; 
 
                 if (strProgID == null)
                     return false;
@@ -97,7 +99,7 @@ namespace bradaLor
                 if (oOpenCommandKey == null)
                     return false;
 
-                string strOpenCommandKeyValue = oOpenCommandKey.GetValue("").ToString();
+                string strOpenCommandKeyValue = oOpenCommandKey.GetValue("") as string;
 
                 if (strOpenCommandKeyValue == null)
                     return false;
@@ -112,7 +114,7 @@ namespace bradaLor
                 if (oDefaultIconKey == null)
                     return false;
 
-                string strDefaultIconKeyValue = oDefaultIconKey.GetValue("").ToString();
+                string strDefaultIconKeyValue = oDefaultIconKey.GetValue("") as string;
 
                 if (strDefaultIconKeyValue == null)
                     return false;

@@ -280,20 +280,24 @@ namespace bradaLor
 
                 string strCopyMinderBradaLorDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + Application.CompanyName + "\\" + Application.ProductName + "\\License\\";
                 string strCopyMinderBradaLorDirectoryProduct = string.Empty;
+                string strCopyMinderBradaLorDirectoryProduct64 = string.Empty;
 
                 // Only these three names select a source folder; they match the checkbox texts of
                 // CopyMinderLicenseRequest.
                 if (strProductName == "calsariaINSERT")
                 {
                     strCopyMinderBradaLorDirectoryProduct = strCopyMinderBradaLorDirectory + "CopyMinderCalsariaInsert\\";
+                    strCopyMinderBradaLorDirectoryProduct64 = strCopyMinderBradaLorDirectory + "x64\\CopyMinderCalsariaInsert\\";
                 }
                 else if (strProductName == "calsariaDYNAM")
                 {
                     strCopyMinderBradaLorDirectoryProduct = strCopyMinderBradaLorDirectory + "CopyMinderCalsariaDynam\\";
+                    strCopyMinderBradaLorDirectoryProduct64 = strCopyMinderBradaLorDirectory + "x64\\CopyMinderCalsariaDynam\\";
                 }
                 else if (strProductName == "calsariaSPEC")
                 {
                     strCopyMinderBradaLorDirectoryProduct = strCopyMinderBradaLorDirectory + "CopyMinderCalsariaSpec\\";
+                    strCopyMinderBradaLorDirectoryProduct64 = strCopyMinderBradaLorDirectory + "x64\\CopyMinderCalsariaSpec\\";
                 }
 
                 if (File.Exists(strCopyMinderBradaLorDirectoryProduct + "cm.dll"))
@@ -301,11 +305,12 @@ namespace bradaLor
                     File.Copy(strCopyMinderBradaLorDirectoryProduct + "cm.dll", strCopyMinderLibraries32InstallDirectory + "cm.dll", true);
                 }
 
-                if (File.Exists(strCopyMinderBradaLorDirectoryProduct + "cm64.dll"))
+                // Staging keeps cm64.dll only in its x64 folder.
+                if (File.Exists(strCopyMinderBradaLorDirectoryProduct64 + "cm64.dll"))
                 {
-                    File.Copy(strCopyMinderBradaLorDirectoryProduct + "cm64.dll", strCopyMinderLibraries64InstallDirectory + "cm64.dll", true);
+                    File.Copy(strCopyMinderBradaLorDirectoryProduct64 + "cm64.dll", strCopyMinderLibraries64InstallDirectory + "cm64.dll", true);
                     // As in staging, the x64 folder receives the 64-bit build under both names.
-                    File.Copy(strCopyMinderBradaLorDirectoryProduct + "cm64.dll", strCopyMinderLibraries64InstallDirectory + "cm.dll", true);
+                    File.Copy(strCopyMinderBradaLorDirectoryProduct64 + "cm64.dll", strCopyMinderLibraries64InstallDirectory + "cm.dll", true);
                 }
 
                 if (File.Exists(strCopyMinderBradaLorDirectoryProduct + "cm.dll.cm"))
