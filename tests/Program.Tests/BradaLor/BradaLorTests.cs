@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using License = bradaLor.License;
+using CopyMinderLicenseRequest = bradaLor.CopyMinderLicenseRequest;
+
+namespace Program.Tests.BradaLor
+{
+    /// <summary>
+    /// The licence manager's jobs: staging the vendor libraries, offering installed products and
+    /// requesting their CopyMinder licences. Folders under CommonApplicationData and the startup
+    /// path that a test creates are removed again.
+    /// </summary>
+    public class BradaLorTests : IDisposable
+    {
+        static readonly string strCompanyDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Application.CompanyName);
+        static readonly string strLicenseDirectory = Path.Combine(strCompanyDirectory, Application.ProductName, "License");
+        readonly List<string> lstCreated = new List<string>();
+
+        /// <summary>Creates the directory and remembers its topmost new ancestor for Dispose.</summary>
+        string Own(string strDirectory)
+        {
+            string strTop = null;
+            for (string strPath = strDirectory; !Directory.Exists(strPath); strPath = Path.GetDirectoryName(strPath))
+                strTop = strPath;
+            if (strTop != null)
+                lstCreated.Add(strTop);
+            Directory.CreateDirectory(strDirectory);
+            return strDirectory;
+        }
+
+        /// <summary>Writes a file that must not exist yet, so Dispose may remove it.</summary>
+        void Write(string strFile, string strText)
+        {
+            Assert.False(File.Exists(strFile), strFile);
+            Own(Path.GetDirectoryName(strFile));
+            File.WriteAllText(strFile, strText);
+            lstCreated.Add(strFile);
+        }
+
+        public void Dispose()
+        {
+            foreach (string strPath in Enumerable.Reverse(lstCreated))
+            {
+                if (File.Exists(strPath)) File.Delete(strPath);
+                else if (Directory.Exists(strPath)) Directory.Delete(strPath, true);
+            }
+        }
+
+        [Fact]
+        public void StagingCopiesOnlyMissingFilesAndNeverOverwrites()
+        {
+            Own(strLicenseDirectory);
+            string strSource = Path.Combine(Application.StartupPath, "libraries");
+            Write(Path.Combine(strSource, "dpwin32debug.dll"), "shipped debug");
+            Write(Path.Combine(strSource, "dpcom32.dll"), "shipped com");
+            File.WriteAllText(Path.Combine(strLicenseDirectory, "dpcom32.dll"), "staged com");
+
+            Assert.True(License.CopyLicenseLibraries());
+
+            Assert.Equal("shipped debug", File.ReadAllText(Path.Combine(strLicenseDirectory, "dpwin32debug.dll")));
+            Assert.Equal("staged com", File.ReadAllText(Path.Combine(strLicenseDirectory, "dpcom32.dll")));
+        }
+
+        [Fact]
+        public void InstalledProductIsOfferedAndOkRequestsItsLicenceWithTheStagedLibraries()
+        {
+            string strProduct = Own(Path.Combine(strCompanyDirectory, "calsariaINSERT"));
+            Own(strLicenseDirectory);
+            Write(Path.Combine(strLicenseDirectory, "x64", "CopyMinderCalsariaInsert", "cm64.dll"), "staged cm64");
+
+            List<string> lstOffered = null;
+            EventHandler onIdle = null;
+            onIdle = (sender, e) =>
+            {
+                Form oDialog = Application.OpenForms.OfType<CopyMinderLicenseRequest>().FirstOrDefault();
+                if (oDialog == null) return;
+                Application.Idle -= onIdle;
+                List<CheckBox> lstBoxes = oDialog.Controls.Find("pnlRequestCopyMinderLicense", true)[0].Controls.OfType<CheckBox>().ToList();
+                lstOffered = lstBoxes.Select(cb => cb.Text).ToList();
+                lstBoxes.ForEach(cb => cb.Checked = true);
+                ((Button)oDialog.Controls.Find("btnOK", true)[0]).PerformClick();
+            };
+
+            using (Form oForm = new bradaLor.bradaLor(new string[0]))
+            {
+                oForm.Show();
+                Assert.NotEqual("", oForm.Controls.Find("lblCalsariaINSERTDongleStatus", true)[0].Text);
+                Application.Idle += onIdle;
+                ((Button)oForm.Controls.Find("btnRequestCopyMinderLicense", true)[0]).PerformClick();
+
+                Assert.Equal(new[] { "calsariaINSERT" }, lstOffered);
+                Assert.Equal(new[] { "calsariaINSERT" }, CopyMinderLicenseRequest.lstRequestCopyMinderLicense);
+                Assert.Equal("staged cm64", File.ReadAllText(Path.Combine(strProduct, "License", "x64", "cm.dll")));
+                // Refused: CopyMinder's own status, or the exception text where its runtime is missing.
+                Assert.NotEqual("", oForm.Controls.Find("lblCalsariaINSERTCopyMinderStatus", true)[0].Text);
+            }
+        }
+
+        [Fact]
+        public void CancelKeepsThePreviousSelectionAndOkReplacesIt()
+        {
+            bradaLor.bradaLor.blnIsCalsariaSPECInstalled = true;
+            bradaLor.bradaLor.blnIsCalsariaINSERTInstalled = bradaLor.bradaLor.blnIsCalsariaDYNAMInstalled = false;
+            CopyMinderLicenseRequest.lstRequestCopyMinderLicense.Clear();
+            CopyMinderLicenseRequest.lstRequestCopyMinderLicense.Add("calsariaDYNAM");
+
+            foreach (string strButton in new[] { "btnCancel", "btnOK" })
+            {
+                using (CopyMinderLicenseRequest oDialog = new CopyMinderLicenseRequest())
+                {
+                    oDialog.Show();
+                    oDialog.Controls.Find("pnlRequestCopyMinderLicense", true)[0].Controls.OfType<CheckBox>().Single().Checked = true;
+                    ((Button)oDialog.Controls.Find(strButton, true)[0]).PerformClick();
+                }
+                Assert.Equal(strButton == "btnOK" ? "calsariaSPEC" : "calsariaDYNAM", CopyMinderLicenseRequest.lstRequestCopyMinderLicense.Single());
+            }
+        }
+    }
+}
