@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using License = bradaLor.License;
@@ -11,13 +12,15 @@ namespace Program.Tests.BradaLor
 {
     /// <summary>
     /// The licence manager's jobs: staging the vendor libraries, offering installed products and
-    /// requesting their CopyMinder licences. Folders under CommonApplicationData and the startup
-    /// path that a test creates are removed again.
+    /// requesting their CopyMinder licences. Folders and files under CommonApplicationData and the
+    /// startup path that a test creates are removed again.
     /// </summary>
     public class BradaLorTests : IDisposable
     {
-        static readonly string strCompanyDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Application.CompanyName);
-        static readonly string strLicenseDirectory = Path.Combine(strCompanyDirectory, Application.ProductName, "License");
+        // Under Mono, Application.CompanyName and ProductName read the calling assembly, bradaLor.
+        static readonly Assembly oBradaLor = typeof(License).Assembly;
+        static readonly string strCompanyDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), oBradaLor.GetCustomAttribute<AssemblyCompanyAttribute>().Company);
+        static readonly string strLicenseDirectory = Path.Combine(strCompanyDirectory, oBradaLor.GetCustomAttribute<AssemblyProductAttribute>().Product, "License");
         readonly List<string> lstCreated = new List<string>();
 
         /// <summary>Creates the directory and remembers its topmost new ancestor for Dispose.</summary>
@@ -32,12 +35,13 @@ namespace Program.Tests.BradaLor
             return strDirectory;
         }
 
-        /// <summary>Writes a file that must not exist yet, so Dispose may remove it.</summary>
+        /// <summary>Writes a file (with null only claims it) that must not exist yet, so Dispose may remove it.</summary>
         void Write(string strFile, string strText)
         {
             Assert.False(File.Exists(strFile), strFile);
             Own(Path.GetDirectoryName(strFile));
-            File.WriteAllText(strFile, strText);
+            if (strText != null)
+                File.WriteAllText(strFile, strText);
             lstCreated.Add(strFile);
         }
 
@@ -57,7 +61,8 @@ namespace Program.Tests.BradaLor
             string strSource = Path.Combine(Application.StartupPath, "libraries");
             Write(Path.Combine(strSource, "dpwin32debug.dll"), "shipped debug");
             Write(Path.Combine(strSource, "dpcom32.dll"), "shipped com");
-            File.WriteAllText(Path.Combine(strLicenseDirectory, "dpcom32.dll"), "staged com");
+            Write(Path.Combine(strLicenseDirectory, "dpcom32.dll"), "staged com");
+            Write(Path.Combine(strLicenseDirectory, "dpwin32debug.dll"), null);
 
             Assert.True(License.CopyLicenseLibraries());
 
