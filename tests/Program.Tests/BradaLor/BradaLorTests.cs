@@ -17,7 +17,8 @@ namespace Program.Tests.BradaLor
     /// </summary>
     public class BradaLorTests : IDisposable
     {
-        // Under Mono, Application.CompanyName and ProductName read the calling assembly, bradaLor.
+        // In the test host Mono has no entry assembly, so Application.CompanyName and ProductName
+        // read the calling assembly: bradaLor in its own code.
         static readonly Assembly oBradaLor = typeof(License).Assembly;
         static readonly string strCompanyDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), oBradaLor.GetCustomAttribute<AssemblyCompanyAttribute>().Company);
         static readonly string strLicenseDirectory = Path.Combine(strCompanyDirectory, oBradaLor.GetCustomAttribute<AssemblyProductAttribute>().Product, "License");
