@@ -254,7 +254,7 @@ namespace Calsaria.Support.IO
         private void SendAsciiMessage(byte deviceAddress, byte function, params byte[] data)
         {
             var builder = new StringBuilder();
-            var buffer = new byte[data.Length + 4];
+            var buffer = new byte[data.Length + 3];
 
             builder.Append(AsciiStart);
             buffer[0] = deviceAddress;
@@ -262,10 +262,8 @@ namespace Calsaria.Support.IO
 
             Array.Copy(data, 0, buffer, 2, data.Length);
 
-            var crc = _crc16.CalculateChecksum(buffer, buffer.Length - 2);
-            // Unlike RTU, the CRC here is written big-endian, and the receive side reads it back
-            // the same way, so both ends of this class agree.
-            Array.Copy(BigEndianBitConverter.GetBytes(crc), 0, buffer, buffer.Length - 2, 2);
+            // Unlike RTU, an ASCII frame ends with a one-byte LRC over address, function and data.
+            buffer[buffer.Length - 1] = CalculateLrc(buffer, buffer.Length - 1);
 
             foreach (var b in buffer)
                 builder.Append(b.ToString("X2"));
@@ -290,15 +288,15 @@ namespace Calsaria.Support.IO
                 _serialPort.ReadTo(AsciiStart); // <-- Read up to response start char
                 var str = _serialPort.ReadTo(AsciiStop); // <-- Read until end char
                 // Two hex characters per byte, so an odd trailing character is dropped; e.g.
-                // "0103020005" plus four CRC characters gives 7 bytes.
+                // "0103020005" plus two LRC characters gives 6 bytes.
                 var bytes = new byte[str.Length / 2];
 
                 for (var i = 0; i < bytes.Length; i++)
                     bytes[i] = byte.Parse(str.Substring(2 * i, 2), NumberStyles.HexNumber);
 
-                // The last two decoded bytes are the CRC; a mismatch falls through to the final
-                // null return instead of throwing.
-                if (_crc16.CalculateChecksum(bytes, bytes.Length - 2) == BigEndianBitConverter.ToUInt16(bytes, bytes.Length - 2))
+                // The last decoded byte is the LRC; a mismatch falls through to the final null
+                // return instead of throwing.
+                if (CalculateLrc(bytes, bytes.Length - 1) == bytes[bytes.Length - 1])
                     return bytes;
             }
             catch (TimeoutException)
@@ -438,9 +436,9 @@ namespace Calsaria.Support.IO
                     break;
             }
 
-            // An echoed write reply is address, function, register, value and CRC, which is 8
-            // bytes; the register and value start at index 2 and 4.
-            if (input != null && input.Length >= 8)
+            // An echoed write reply is address, function, register, value and check (CRC in RTU,
+            // 8 bytes; LRC in ASCII, 7 bytes); the register and value start at index 2 and 4.
+            if (input != null && input.Length >= 7)
             {
                 var returnedAddress = BigEndianBitConverter.ToUInt16(input, 2);
                 var returnedValue = BigEndianBitConverter.ToInt16(input, 4);
@@ -481,6 +479,18 @@ namespace Calsaria.Support.IO
 
             W("TryWriteSingleRegister(..) failure");
             return false;
+        }
+
+        /// <summary>
+        /// Modbus ASCII LRC: the two's complement of the byte sum of the first length bytes
+        /// </summary>
+        private static byte CalculateLrc(byte[] bytes, int length)
+        {
+            byte sum = 0;
+            for (var i = 0; i < length; i++)
+                sum += bytes[i];
+
+            return (byte)-sum;
         }
 
         private static void V(string message, params object[] args)
