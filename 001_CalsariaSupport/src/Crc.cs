@@ -42,7 +42,7 @@ namespace Calsaria.Support
         /// <param name="data">Data to calculate the CRC</param>
         /// <param name="length">Length to use.</param>
         /// <returns></returns>
-        public T CalculateChecksum(byte[] data, int length)
+        public virtual T CalculateChecksum(byte[] data, int length)
         {
             // The reset runs before the argument checks, so the register is cleared even when they
             // throw. A negative length runs no iterations and returns the initial value.
@@ -270,9 +270,14 @@ namespace Calsaria.Support
             // & binds tighter than ^, so this is (register & 0xFF) ^ data.
             var index = (byte)(_crcValue & 0xFF ^ data);
             _crcValue = (_crcValue >> 8) ^ _table[index];
-            // Only the returned value is inverted. The register, CrcValue and the array overload's
-            // result hold the uninverted value.
+            // Only the returned value is inverted. The register and CrcValue hold the uninverted
+            // value.
             return ~_crcValue;
+        }
+
+        public override UInt32 CalculateChecksum(byte[] data, int length)
+        {
+            return ~base.CalculateChecksum(data, length);
         }
     }
 }
