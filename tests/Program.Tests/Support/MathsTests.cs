@@ -128,6 +128,11 @@ namespace Program.Tests.Support
             // EndPoint takes the unit normal's components as slopes (small-angle form).
             Assert.InRange(Flatness(ph.GetPhillipsHeights("EndPoint")), 0.05, 0.06);
             Assert.Equal(0.6, Flatness(ph.GetHeights()), 6);
+            string xml = System.IO.Path.GetTempFileName();
+            ph.GetPhillipsHeights("ISO1101").WriteXml(xml);
+            var back = CInterfaceFigure.ReadXml(xml);
+            Assert.Equal(0.05, Flatness(back), 6);
+            Assert.Single(back.Areas);
             var bad = Grid(0);
             bad.LongitudinalLines[0].Points.RemoveAt(4);
             Assert.Equal("GridNotMatchException", Assert.ThrowsAny<Exception>(() => new Phillips(bad)).GetType().Name);
