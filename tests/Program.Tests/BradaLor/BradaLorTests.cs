@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using System.Windows.Forms;
 using Xunit;
 using License = bradaLor.License;
@@ -24,6 +25,11 @@ namespace Program.Tests.BradaLor
         static readonly string strLicenseDirectory = Path.Combine(strCompanyDirectory, oBradaLor.GetCustomAttribute<AssemblyProductAttribute>().Product, "License");
         readonly List<string> lstCreated = new List<string>();
 
+        static string LicenceText(string strName)
+        {
+            return new ResourceManager("Calsaria.Support.Properties.Resources", typeof(Calsaria.Support.Licence.LicenceBase).Assembly).GetString(strName);
+        }
+
         /// <summary>Creates the directory and remembers its topmost new ancestor for Dispose.</summary>
         string Own(string strDirectory)
         {
@@ -44,6 +50,13 @@ namespace Program.Tests.BradaLor
             if (strText != null)
                 File.WriteAllText(strFile, strText);
             lstCreated.Add(strFile);
+        }
+
+        /// <summary>Stages a runtime stand-in that the build ships beside the tests.</summary>
+        void Stage(string strSource, string strTarget)
+        {
+            Write(Path.Combine(strLicenseDirectory, strTarget), null);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libraries", strSource), Path.Combine(strLicenseDirectory, strTarget));
         }
 
         public void Dispose()
@@ -74,9 +87,12 @@ namespace Program.Tests.BradaLor
         [Fact]
         public void InstalledProductIsOfferedAndOkRequestsItsLicenceWithTheStagedLibraries()
         {
+            // The test host's startup path ships no libraries, so the refusing runtime stand-ins of
+            // stubs/native are staged here.
             string strProduct = Own(Path.Combine(strCompanyDirectory, "calsariaINSERT"));
             Own(strLicenseDirectory);
-            Write(Path.Combine(strLicenseDirectory, "x64", "CopyMinderCalsariaInsert", "cm64.dll"), "staged cm64");
+            Stage("dpwin64.dll", Path.Combine("x64", "dpwin64.dll"));
+            Stage(Path.Combine("CopyMinderCalsariaInsert", "cm64.dll"), Path.Combine("x64", "CopyMinderCalsariaInsert", "cm64.dll"));
 
             List<string> lstOffered = null;
             EventHandler onIdle = null;
@@ -94,15 +110,14 @@ namespace Program.Tests.BradaLor
             using (Form oForm = new bradaLor.bradaLor(new string[0]))
             {
                 oForm.Show();
-                Assert.NotEqual("", oForm.Controls.Find("lblCalsariaINSERTDongleStatus", true)[0].Text);
+                Assert.Equal(string.Format(LicenceText("Licence_Dinkey_NoDongle"), "bradaLor"), oForm.Controls.Find("lblCalsariaINSERTDongleStatus", true)[0].Text);
                 Application.Idle += onIdle;
                 ((Button)oForm.Controls.Find("btnRequestCopyMinderLicense", true)[0]).PerformClick();
 
                 Assert.Equal(new[] { "calsariaINSERT" }, lstOffered);
                 Assert.Equal(new[] { "calsariaINSERT" }, CopyMinderLicenseRequest.lstRequestCopyMinderLicense);
-                Assert.Equal("staged cm64", File.ReadAllText(Path.Combine(strProduct, "License", "x64", "cm.dll")));
-                // Refused: CopyMinder's own status, or the exception text where its runtime is missing.
-                Assert.NotEqual("", oForm.Controls.Find("lblCalsariaINSERTCopyMinderStatus", true)[0].Text);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(strLicenseDirectory, "x64", "CopyMinderCalsariaInsert", "cm64.dll")), File.ReadAllBytes(Path.Combine(strProduct, "License", "x64", "cm.dll")));
+                Assert.Equal(LicenceText("Licence_Status_NoLicence"), oForm.Controls.Find("lblCalsariaINSERTCopyMinderStatus", true)[0].Text);
             }
         }
 
