@@ -274,7 +274,7 @@ namespace TeldeVan
                 objProcess.StartInfo.WorkingDirectory = System.Environment.CurrentDirectory;
                 // The path is resolved from the current working directory, not from the location
                 // of the launcher's own executable.
-                objProcess.StartInfo.FileName = objProcess.StartInfo.WorkingDirectory + "\\bradaLor\\net481\\bradaLor.exe";
+                objProcess.StartInfo.FileName = System.IO.Path.Combine(objProcess.StartInfo.WorkingDirectory, "bradaLor", "net481", "bradaLor.exe");
                 objProcess.StartInfo.UseShellExecute = true;
                 objProcess.StartInfo.Arguments = string.Empty;
                 objProcess.Start();
@@ -959,7 +959,7 @@ namespace TeldeVan
                 objProcess.StartInfo.WorkingDirectory = System.Environment.CurrentDirectory;
                 // As with the licence tool, the path is resolved from the current working
                 // directory.
-                objProcess.StartInfo.FileName = objProcess.StartInfo.WorkingDirectory + "\\garbeLio\\net481\\garbeLio.exe";
+                objProcess.StartInfo.FileName = System.IO.Path.Combine(objProcess.StartInfo.WorkingDirectory, "garbeLio", "net481", "garbeLio.exe");
                 objProcess.StartInfo.UseShellExecute = true;
                 objProcess.StartInfo.Arguments = string.Empty;
                 objProcess.Start();
