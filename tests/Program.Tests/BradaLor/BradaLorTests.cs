@@ -52,11 +52,14 @@ namespace Program.Tests.BradaLor
             lstCreated.Add(strFile);
         }
 
-        /// <summary>Stages a runtime stand-in that the build ships beside the tests.</summary>
+        /// <summary>Stages a runtime stand-in that the build ships beside the tests, unless an earlier
+        /// start of bradaLor on this machine staged it already.</summary>
         void Stage(string strSource, string strTarget)
         {
-            Write(Path.Combine(strLicenseDirectory, strTarget), null);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libraries", strSource), Path.Combine(strLicenseDirectory, strTarget));
+            string strFile = Path.Combine(strLicenseDirectory, strTarget);
+            if (File.Exists(strFile)) return;
+            Write(strFile, null);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libraries", strSource), strFile);
         }
 
         public void Dispose()
