@@ -88,7 +88,11 @@ namespace Program.Tests.TeldeVan
 		public void InstalledProductShowsItsVersionAndEndsWithoutValidLicence()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "teldevan-insert-" + Guid.NewGuid().ToString("N")) + "/";
-			Directory.CreateDirectory(folder + "License");
+			// An installed product brings the dongle and CopyMinder runtimes (here their refusing stand-ins).
+			string libraries = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libraries");
+			Directory.CreateDirectory(folder + "License/x64");
+			File.Copy(Path.Combine(libraries, "dpwin64.dll"), folder + "License/x64/dpwin64.dll");
+			File.Copy(Path.Combine(libraries, "CopyMinderCalsariaInsert", "cm64.dll"), folder + "License/x64/cm.dll");
 			File.Copy(typeof(formTeldeVan).Assembly.Location, folder + "calsariaINSERT.exe");
 			const string key = @"Software\Microsoft\Windows\CurrentVersion\App Paths\calsariaINSERT.exe";
 			using (var k = Registry.LocalMachine.CreateSubKey(key)) k.SetValue("Path", folder);
@@ -101,7 +105,7 @@ namespace Program.Tests.TeldeVan
 				var toolTip = (ToolTip)typeof(formTeldeVan).GetField("toolTip", Private).GetValue(form);
 				Until(() => licence.Text != Translations.sLicenseChecking);
 				Assert.Equal(Translations.sLicenseNotValid, licence.Text);
-				Assert.StartsWith(Translations.sNoValidLicense, toolTip.GetToolTip(licence));
+				Assert.Equal(Translations.sNoValidLicense, toolTip.GetToolTip(licence));
 			}
 			finally
 			{
