@@ -173,8 +173,8 @@ namespace garbeLio
                 _knownDevices = new List<KnownDevice>();
             }
 
-            // The command line can skip channel selection and can point to a different updated
-            // firmware package.
+            // The command line can skip channel selection, can point to a different updated
+            // firmware package, can allow alpha firmware and can name the devices to add.
             Parser.Default.ParseArguments<Options>(args)
                 .WithParsed<Options>(o =>
                 {
@@ -182,6 +182,16 @@ namespace garbeLio
                     if (o.Firmware != null)
                     {
                         _firmwareArchivePathUpdated = o.Firmware;
+                    }
+                    if (o.AlphaFwAllowed)
+                    {
+                        // For this run only: not dirty, so a later Save does not store it.
+                        Properties.Settings.Default.enableAlphaFirmwareVersions = true;
+                        Properties.Settings.Default.PropertyValues["enableAlphaFirmwareVersions"].IsDirty = false;
+                    }
+                    if (o.Devices != null)
+                    {
+                        _knownDevices = o.Devices.Split(',').Select(url => new KnownDevice(null) { Name = url, Url = url }).ToList();
                     }
                 });
 

@@ -96,6 +96,7 @@ namespace bradaLor
                     // folder is given without a trailing one.
                     CopyMinder oCopyMinder = new CopyMinder(GetProductDirectory(strProductName) + "License", strProductName, CopyMinder.CalsariaDeveloperId, strProductCode);
                     oCopyMinder.CreateLicence();
+                    oCopyMinder.CheckLicence(false, false);
                     lblCopyMinderStatus.Text = oCopyMinder.StatusMessage;
                 }
                 catch (Exception oException)

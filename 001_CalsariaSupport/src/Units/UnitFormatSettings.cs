@@ -54,8 +54,7 @@ namespace Calsaria.Support.Units
     /// <param name="number">The number to convert.</param>
     public string ToLeadingNumbersString(double number)
     {
-      // The cast truncates toward zero, so -0.7 prints as "0" and the sign is lost; ToNumberString
-      // does not add it back.
+      // The cast truncates toward zero, so -0.7 prints as "0"; ToNumberString adds the sign back.
       var leadingZeros = $"D{LeadingDigits}";
       return ((long)number).ToString(leadingZeros);
     }
@@ -85,7 +84,8 @@ namespace Calsaria.Support.Units
         number = Math.Round(number, TrailingDigits);
       // Rounding first keeps a carry in the integer part: 1.999 with two trailing digits becomes
       // 2.00, where the fraction alone would round to 100.
-      return ToLeadingNumbersString(number) + '.' + ToTrailingNumbersString(number);
+      return (number < 0 && number > -1 ? "-" : "") + ToLeadingNumbersString(number)
+             + (TrailingDigits > 0 ? "." + ToTrailingNumbersString(number) : "");
     }
 
     /// <summary>

@@ -120,7 +120,8 @@ namespace Program.Tests.BradaLor
                 Assert.Equal(new[] { "calsariaINSERT" }, lstOffered);
                 Assert.Equal(new[] { "calsariaINSERT" }, CopyMinderLicenseRequest.lstRequestCopyMinderLicense);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(strLicenseDirectory, "x64", "CopyMinderCalsariaInsert", "cm64.dll")), File.ReadAllBytes(Path.Combine(strProduct, "License", "x64", "cm.dll")));
-                Assert.Equal(LicenceText("Licence_Status_NoLicence"), oForm.Controls.Find("lblCalsariaINSERTCopyMinderStatus", true)[0].Text);
+                // The status comes from the refusing runtime's answer to the check after the request.
+                Assert.Equal(LicenceText("Licence_Status_ProductKeyNotEntered"), oForm.Controls.Find("lblCalsariaINSERTCopyMinderStatus", true)[0].Text);
             }
         }
 

@@ -80,6 +80,8 @@ namespace Program.Tests.Licence
         public void FileAssociationRoundTrips()
         {
             string strApplication = typeof(FileAssociation).Assembly.Location;
+            // Windows always has this key; Mono's registry on a new machine does not.
+            Registry.CurrentUser.CreateSubKey(@"Software\Classes").Close();
             try
             {
                 Assert.False(FileAssociation.IsAssociated(".calsariatest", "Calsaria.Test", strApplication));

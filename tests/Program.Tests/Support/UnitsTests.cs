@@ -85,10 +85,13 @@ namespace Program.Tests.Support
             var s = new UnitFormatSettings(3, 2);
             Assert.Equal("002.00", s.ToNumberString(1.999));
             Assert.Equal("000.00", s.FormatString);
+            Assert.Equal("-000.70", s.ToNumberString(-0.7));
+            Assert.Equal("-001.70", s.ToNumberString(-1.7));
             s.LeadingDigits = 0;
             s.TrailingDigits = -1;
             Assert.Equal(1, s.LeadingDigits);
             Assert.Equal(0, s.TrailingDigits);
+            Assert.Equal("7", s.ToNumberString(7.256));
             Assert.Equal("3.140", TimeSpanFormatSettings.DefaultUnitFormatSettings.ToNumberString(3.14));
             Assert.Equal(3, TimeSpanFormatSettings.DefaultUnitFormatSettings.TrailingDigits);
         }
