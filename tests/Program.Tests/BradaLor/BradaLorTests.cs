@@ -106,7 +106,8 @@ namespace Program.Tests.BradaLor
                 Application.Idle -= onIdle;
                 List<CheckBox> lstBoxes = oDialog.Controls.Find("pnlRequestCopyMinderLicense", true)[0].Controls.OfType<CheckBox>().ToList();
                 lstOffered = lstBoxes.Select(cb => cb.Text).ToList();
-                lstBoxes.ForEach(cb => cb.Checked = true);
+                // Only the product this test installed: others on the machine stay untouched.
+                lstBoxes.Where(cb => cb.Text == "calsariaINSERT").ToList().ForEach(cb => cb.Checked = true);
                 ((Button)oDialog.Controls.Find("btnOK", true)[0]).PerformClick();
             };
 
@@ -117,7 +118,7 @@ namespace Program.Tests.BradaLor
                 Application.Idle += onIdle;
                 ((Button)oForm.Controls.Find("btnRequestCopyMinderLicense", true)[0]).PerformClick();
 
-                Assert.Equal(new[] { "calsariaINSERT" }, lstOffered);
+                Assert.Contains("calsariaINSERT", lstOffered);
                 Assert.Equal(new[] { "calsariaINSERT" }, CopyMinderLicenseRequest.lstRequestCopyMinderLicense);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(strLicenseDirectory, "x64", "CopyMinderCalsariaInsert", "cm64.dll")), File.ReadAllBytes(Path.Combine(strProduct, "License", "x64", "cm.dll")));
                 // The status comes from the refusing runtime's answer to the check after the request.
