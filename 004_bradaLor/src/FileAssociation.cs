@@ -25,11 +25,11 @@ namespace bradaLor
 
             try
             {
-                RegistryKey oSoftware = Registry.CurrentUser.OpenSubKey(@"Software\Classes\", true);
+                using RegistryKey oSoftware = Registry.CurrentUser.OpenSubKey(@"Software\Classes\", true);
                 if (oSoftware == null)
                     return false;
 
-                RegistryKey oFileTypeKey = oSoftware.CreateSubKey(extension);
+                using RegistryKey oFileTypeKey = oSoftware.CreateSubKey(extension);
                 if (oFileTypeKey == null)
                     return false;
                 
@@ -38,9 +38,10 @@ namespace bradaLor
                 // The description belongs to the ProgID's own key; the extension key's default
                 // value keeps the ProgID that IsAssociated compares.
                 if (description != null)
-                    oSoftware.CreateSubKey(progID).SetValue("", description);
+                    using (RegistryKey oProgIDKey = oSoftware.CreateSubKey(progID))
+                        oProgIDKey.SetValue("", description);
 
-                RegistryKey oDefaultIconKey = oFileTypeKey.CreateSubKey("DefaultIcon");
+                using RegistryKey oDefaultIconKey = oFileTypeKey.CreateSubKey("DefaultIcon");
                 if (oDefaultIconKey == null)
                     return false;
 
@@ -50,7 +51,7 @@ namespace bradaLor
 
                 if (application != null)
                 {
-                    RegistryKey oOpenCommandKey = oFileTypeKey.CreateSubKey(@"Shell\Open\Command");
+                    using RegistryKey oOpenCommandKey = oFileTypeKey.CreateSubKey(@"Shell\Open\Command");
                     // For example, an application with short path C:\PROGRA~1\APP\APP.EXE gives
                     // C:\PROGRA~1\APP\APP.EXE "%1", where the quoted %1 receives the opened file's
                     // path.
@@ -76,12 +77,12 @@ namespace bradaLor
             try
             {
                 // Opened read-only; only Associate needs write access.
-                RegistryKey oSoftware = Registry.CurrentUser.OpenSubKey(@"Software\Classes\"); 
+                using RegistryKey oSoftware = Registry.CurrentUser.OpenSubKey(@"Software\Classes\"); 
 
                 if (oSoftware == null)
                     return false;
 
-                RegistryKey oFileTypeKey = oSoftware.OpenSubKey(extension);
+                using RegistryKey oFileTypeKey = oSoftware.OpenSubKey(extension);
                 if (oFileTypeKey == null)
                     return false;
 
@@ -94,7 +95,7 @@ namespace bradaLor
                 if (strProgID != progID)
                     return false;
 
-                RegistryKey oOpenCommandKey = oFileTypeKey.OpenSubKey(@"Shell\Open\Command");
+                using RegistryKey oOpenCommandKey = oFileTypeKey.OpenSubKey(@"Shell\Open\Command");
 
                 if (oOpenCommandKey == null)
                     return false;
@@ -109,7 +110,7 @@ namespace bradaLor
                 if (!strOpenCommandKeyValue.StartsWith(strApplicationShortPathName))
                     return false;
 
-                RegistryKey oDefaultIconKey = oFileTypeKey.OpenSubKey("DefaultIcon");
+                using RegistryKey oDefaultIconKey = oFileTypeKey.OpenSubKey("DefaultIcon");
 
                 if (oDefaultIconKey == null)
                     return false;

@@ -10,7 +10,7 @@ namespace bradaLor
         /// The named mutex is visible to other processes, and its name is what identifies another
         /// running instance.
         /// </summary>
-        private static readonly Mutex mutex = new Mutex(true, "bradaLormutex");
+        private static readonly Mutex mutex = new Mutex(false, "bradaLormutex");
         
         [STAThread]
         static void Main(string[] args)
