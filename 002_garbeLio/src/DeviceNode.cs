@@ -181,9 +181,8 @@ namespace garbeLio
 
         public override int GetHashCode()
         {
-            // Hash is by name while equality is by serial, so equal nodes must also share a name
-            // for hashing to agree.
-            return this.Name.GetHashCode();
+            // Hash is by serial, like equality, so equal nodes share a hash.
+            return this.SerialNumber.GetHashCode();
         }
 
         /// <summary>
@@ -194,12 +193,12 @@ namespace garbeLio
         public void UpdateValue(WyBusMeasuringDevice device, WyBusValue value)
         {
             // Matches by serial number and then by sub-device postfix, so one node can receive
-            // values for several sub-devices.
+            // values for several sub-devices. Only the measuring channels take the reading.
             if (_firstDev.SerialNumber == device.SerialNumber)
             {
                 foreach (var v in Channels)
                 {
-                    if (v.SubDevicePostfix == device.SubDevicePostfix)
+                    if (v.SubDevicePostfix == device.SubDevicePostfix && (v is DeviceChannelAngle || v is DeviceChannelCurrent))
                     {
                         v.UpdateValue(value);
                     }

@@ -322,8 +322,8 @@ namespace garbeLio
                 _alphaVersionsAllowed = alphaVersionsAllowed;
             }
             /// <summary>
-            /// This comparer never returns 0, so equal versions are ordered arbitrarily. It sorts
-            /// newest first, so index 0 holds the highest version.
+            /// Equal versions compare as 0. It sorts newest first, so index 0 holds the highest
+            /// version.
             /// </summary>
             public int Compare(CWyBusFirmware fw1, CWyBusFirmware fw2)
             {
@@ -331,7 +331,11 @@ namespace garbeLio
                 {
                     return -1;
                 }
-                return 1;
+                if (fw2.Version.IsNewerThan(fw1.Version, _alphaVersionsAllowed))
+                {
+                    return 1;
+                }
+                return 0;
             }
         }
 

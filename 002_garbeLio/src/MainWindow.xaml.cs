@@ -286,7 +286,8 @@ namespace garbeLio
         /// <summary>
         /// Archives load in this order: the local package, then the updated package, then the
         /// bundled package. Only the local package's success and error text are returned to the
-        /// caller. Failures of the other two are only logged.
+        /// caller, or without a local package the updated package's success. Other failures are
+        /// only logged.
         /// </summary>
         public bool loadFirmwareFiles(ref string errorString)
         {
@@ -310,6 +311,7 @@ namespace garbeLio
             // local package's error text.
             if (loadFwArchive(_firmwareArchivePathUpdated, ref dummyErrorString))
             {
+                localFwArchiveLoaded |= _localFirmwarePackagePath == null;
                 _wyBus.LogInfo("Firmware archive {0} loaded", _firmwareArchivePathUpdated);
             }
             else
@@ -1001,7 +1003,7 @@ namespace garbeLio
             _pageBusy.setProgressText("Disconnect devices");
             int cnt = 1;
 
-            foreach (WyBusMeasuringDevice measuringDevice in _selectedDevices)
+            foreach (WyBusMeasuringDevice measuringDevice in _selectedDevices.Where(d => d.IsMeasuringDevice).Cast<WyBusMeasuringDevice>())
             {
                 _pageBusy.setProgressText(string.Format("Disconnect device {0}", measuringDevice.Name));
                 try
@@ -1034,7 +1036,7 @@ namespace garbeLio
             SetState(EState.DevicesView);
             if (result)
             {
-                _pageDevices.SetPushInfo(String.Format("Firmware package {0} successfully loaded", _localFirmwarePackagePath));
+                _pageDevices.SetPushInfo(String.Format("Firmware package {0} successfully loaded", _localFirmwarePackagePath ?? _firmwareArchivePathUpdated));
                 // The path is kept for the next start only after its archive actually loaded.
                 Properties.Settings.Default.localFirmwareArchivePath = _localFirmwarePackagePath;
                 Properties.Settings.Default.Save();

@@ -134,9 +134,7 @@ namespace garbeLio
                 }
                 else
                 {
-                    // The raw signed value is shown here, so a negative current shows the minus
-                    // twice.
-                    stringToDisplay = $"{_value.Value} mA";
+                    stringToDisplay = $"{tmpValue} mA";
                 }
 
                 if (_value.Value < 0)

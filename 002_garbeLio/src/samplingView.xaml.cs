@@ -39,6 +39,7 @@ namespace garbeLio
         List<channelView> _channels = new List<channelView>();
 
         EDisplayUnit _selectedUnit;
+        DispatcherTimer _timer;
 
         /// <summary>
         /// Parameterless constructor with four placeholder rows and no bus, timer or event wiring.
@@ -97,16 +98,14 @@ namespace garbeLio
 
             // Rendering is throttled to every 500 ms; incoming angles only update channel state,
             // and the tick redraws in the current unit.
-            DispatcherTimer timer = new DispatcherTimer();
-            timer.Tick += new EventHandler(dispatcherTimer_Tick);
-            timer.Interval = TimeSpan.FromMilliseconds(500);
-            timer.Start();
+            _timer = new DispatcherTimer();
+            _timer.Tick += new EventHandler(dispatcherTimer_Tick);
+            _timer.Interval = TimeSpan.FromMilliseconds(500);
+            _timer.Start();
 
             
             // register event handling
             _wyBus.OnAngleReceived += _wyBus_OnAngleReceived;
-            // Only OnAngleReceived is removed in Back, so this status handler stays attached to
-            // the bus.
             _wyBus.OnDeviceStatus += OnWyBusDeviceStatus;
         }
 
@@ -186,7 +185,11 @@ namespace garbeLio
 
         public override void Back()
         {
+            // Back ends this view for good (sampling starts with a new one), so its timer and
+            // handlers are released here.
+            _timer?.Stop();
             _wyBus.OnAngleReceived -= _wyBus_OnAngleReceived;
+            _wyBus.OnDeviceStatus -= OnWyBusDeviceStatus;
             base.Back();
         }
     }
