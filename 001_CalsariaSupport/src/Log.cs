@@ -155,8 +155,7 @@ namespace Calsaria.Support
         /// <param name="ex"></param>
         public static void LogException(string tag, Exception ex)
         {
-            // The exception text still goes through string.Format, so braces in it take the
-            // formatting-failure path.
+            // No arguments are passed, so braces in the exception text are written as they are.
             WriteLogMessage(LogLevel.Error, tag, ex.Message);
         }
 
@@ -180,9 +179,9 @@ namespace Calsaria.Support
         /// <param name="args"></param>
         private static void WriteLogMessage(LogLevel logLevel, string tag, string message, params object[] args)
         {
-            // Holds for every array, so every message is passed to string.Format. Write literal
+            // Only a message with arguments is passed to string.Format; there write literal
             // braces as {{ and }}.
-            if (args.Length >= 0)
+            if (args.Length > 0)
             {
                 try
                 {

@@ -78,6 +78,8 @@ namespace Calsaria.Support
                     }
                 }
             }
+            queryCollection.Dispose();
+            searcher.Dispose();
         }
     }
 
@@ -124,7 +126,15 @@ namespace Calsaria.Support
             }
 
             g.DrawImage(SerialPortType.GetIcon(), iconRect);
-            g.DrawString(SerialPort, font, new SolidBrush(foreColor), textRect);
+            using (SolidBrush brush = new SolidBrush(foreColor))
+            {
+                g.DrawString(SerialPort, font, brush, textRect);
+            }
+            // Only the struck-through font was made here; the caller's font stays theirs.
+            if (SerialPortType == SerialPortType.Disencouradged)
+            {
+                font.Dispose();
+            }
         }
 
         public int CompareTo(SerialPortInfo other)

@@ -42,7 +42,12 @@ namespace Calsaria.Support.Controls
 		{
 			get => _title;
 
-			set => _title = value;
+			set
+			{
+				_title = value;
+				// The title is painted by the header, so it must repaint to show the new text.
+				header.Invalidate();
+			}
 		}
 
 

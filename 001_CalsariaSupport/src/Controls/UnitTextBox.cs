@@ -149,6 +149,13 @@ namespace Calsaria.Support.Controls
             Invalidate();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _errorProvider.Dispose();
+            base.Dispose(disposing);
+        }
+
         public void ParseText()
         {
             OnEditFinished();
@@ -353,6 +360,7 @@ namespace Calsaria.Support.Controls
                 // If value is not among the items, nothing is selected, and closing without a pick
                 // returns null.
                 value = list.SelectedItem;
+                list.Dispose();
             }
 
             return value;

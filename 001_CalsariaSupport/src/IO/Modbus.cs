@@ -294,13 +294,18 @@ namespace Calsaria.Support.IO
                 for (var i = 0; i < bytes.Length; i++)
                     bytes[i] = byte.Parse(str.Substring(2 * i, 2), NumberStyles.HexNumber);
 
-                // The last decoded byte is the LRC; a mismatch falls through to the final null
-                // return instead of throwing.
-                if (CalculateLrc(bytes, bytes.Length - 1) == bytes[bytes.Length - 1])
+                // The last decoded byte is the LRC; a mismatch or a reply shorter than address,
+                // function and LRC falls through to the final null return instead of throwing.
+                if (bytes.Length >= 3 && CalculateLrc(bytes, bytes.Length - 1) == bytes[bytes.Length - 1])
                     return bytes;
             }
             catch (TimeoutException)
             {
+                return null;
+            }
+            catch (FormatException)
+            {
+                // A character that is not hex, e.g. from line noise
                 return null;
             }
 

@@ -521,7 +521,7 @@ namespace Calsaria.Support.Maths
 
                         double dblDistancePointToCenterPoint = LongitudinalLines[intLine].Points[n].Distance(area.CenterPoint);
 
-                        LongitudinalLines[intLine].Points[n].SumDistanceConectionPointToCenterArea += dblDistancePointToCenterPoint;
+                        LongitudinalLines[intLine].Points[n].SumDistanceConectionPointToCenterArea = dblSumDistanceConnectionPointCenterPoint + dblDistancePointToCenterPoint;
 
                         LongitudinalLines[intLine].Points[n].DistanceConectionLineToCenterArea = dblDistanceConnectionPointToCenterArea;
 
@@ -623,7 +623,7 @@ namespace Calsaria.Support.Maths
 
                         double dblDistancePointToCenterPoint = TransversalLines[intLine].Points[n].Distance(area.CenterPoint);
 
-                        TransversalLines[intLine].Points[n].SumDistanceConectionPointToCenterArea += dblDistancePointToCenterPoint;
+                        TransversalLines[intLine].Points[n].SumDistanceConectionPointToCenterArea = dblSumDistanceConnectionPointCenterPoint + dblDistancePointToCenterPoint;
 
                         TransversalLines[intLine].Points[n].DistanceConectionLineToCenterArea = dblDistanceConnectionPointToCenterArea;
 
@@ -1260,15 +1260,14 @@ namespace Calsaria.Support.Maths
                 strFileName = fileDia.FileName;
             }
 
-            System.IO.StreamWriter writer = new System.IO.StreamWriter(strFileName);
-            // XmlSerializer writes public read/write properties and fills get-only lists through
-            // their getters. The parameterless constructor is required for reading back.
-            // dblPositionAccuracy is private and always restored as 0.001.
-            XmlSerializer serializer = new XmlSerializer(typeof(CInterfaceFigure));
-            serializer.Serialize(writer, this);
-            writer.Flush();
-            writer.Close();
-            writer.Dispose();
+            using (System.IO.StreamWriter writer = new System.IO.StreamWriter(strFileName))
+            {
+                // XmlSerializer writes public read/write properties and fills get-only lists through
+                // their getters. The parameterless constructor is required for reading back.
+                // dblPositionAccuracy is private and always restored as 0.001.
+                XmlSerializer serializer = new XmlSerializer(typeof(CInterfaceFigure));
+                serializer.Serialize(writer, this);
+            }
         }
 
         public static CInterfaceFigure ReadXml()
@@ -1290,13 +1289,11 @@ namespace Calsaria.Support.Maths
                 strFileName = fileDia.FileName;
             }
 
-            System.IO.StreamReader reader = new System.IO.StreamReader(strFileName);
-            XmlSerializer serializer = new XmlSerializer(typeof(CInterfaceFigure));
-            var tempFig = (CInterfaceFigure)serializer.Deserialize(reader);
-            reader.Close();
-            reader.Dispose();
-
-            return tempFig;
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(strFileName))
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(CInterfaceFigure));
+                return (CInterfaceFigure)serializer.Deserialize(reader);
+            }
         }
 
 

@@ -135,8 +135,9 @@ namespace Calsaria.Support.Maths
             else
             {
                 cross /= cross.Abs();
-                // Projects the offset between the two start points onto the unit common normal.
-                v = cross * (cross * (m_pPoint[m_anIndex[0]] - l2.m_pPoint[l2.m_anIndex[0]]));
+                // Projects the offset from this start point to the other's onto the unit common
+                // normal, so v points from this line to l2 as in the parallel case.
+                v = cross * (cross * (l2.m_pPoint[l2.m_anIndex[0]] - m_pPoint[m_anIndex[0]]));
             }
             return v;
         }

@@ -102,11 +102,15 @@ namespace Calsaria.Support.Maths
                 return false;
 
             CMatrix a = new CMatrix(_row, 2 * _col);
+            double dMaxAbs = 0.0;
 
             for (i = 0; i < _col; i++)
             {
                 for (j = 0; j < _row; j++)
+                {
                     a.Set(i, j, elem[i][j]);
+                    dMaxAbs = System.Math.Max(dMaxAbs, System.Math.Abs(elem[i][j]));
+                }
             }
 
             for (i = 0; i < n; i++)
@@ -131,9 +135,9 @@ namespace Calsaria.Support.Maths
                         }
                 }
 
-                // A pivot below 0.01 in magnitude counts as singular, an absolute threshold that
-                // rejects well-conditioned matrices with small entries.
-                zeroErr = (v < 0.01);
+                // A pivot that is only rounding noise against the largest entry counts as
+                // singular, so scaling the matrix does not change the outcome.
+                zeroErr = (v <= 1e-12 * dMaxAbs);
                 if (zeroErr)
                 {
                     break;

@@ -162,7 +162,8 @@ namespace Calsaria.Support.Maths
 				{
 					phase -= Math.PI;
 				}
-				retVal[0] = a[0] / Math.Sin(phase);
+				// With no cosine part the phase is 0 and R is the sine coefficient itself.
+				retVal[0] = a[0] == 0 ? a[1] : a[0] / Math.Sin(phase);
 				retVal[1] = phase;
 			}
 			retVal[2] = a[2];

@@ -43,7 +43,7 @@ namespace Calsaria.Support.Maths
         _value = long.MinValue;
       }
       else
-        _value = (long)(value * ((1L << _q) - 1));
+        _value = (long)(value * (1L << _q));
     }
 
 

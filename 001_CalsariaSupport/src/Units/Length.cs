@@ -265,9 +265,13 @@ namespace Calsaria.Support.Units {
 
         public override bool TryParse(string s) {
             LengthUnit unit;
-            // Parses straight into _meters, so a failure leaves it at 0 or the partial sum; the
-            // detected unit is dropped and _lengthUnit stays.
-            return LengthUnitExtensionMethods.TryParse(out unit, out _meters, s, _lengthUnit);
+            double meters;
+            // A failure leaves _meters as it was; the detected unit is dropped and _lengthUnit
+            // stays.
+            if (!LengthUnitExtensionMethods.TryParse(out unit, out meters, s, _lengthUnit))
+                return false;
+            _meters = meters;
+            return true;
         }
 
         public override Array GetUnitValues() {

@@ -522,8 +522,12 @@ namespace Calsaria.Support.Units
 
         public override bool TryParse(string s)
         {
-            // Parses straight into _ticks, so a failed parse sets the value to 0.
-            return Time.TryParse(s, TimeUnitType, out _ticks);
+            // A failed parse leaves the value as it was.
+            long ticks;
+            if (!Time.TryParse(s, TimeUnitType, out ticks))
+                return false;
+            _ticks = ticks;
+            return true;
         }
 
         public override Array GetUnitValues() {
@@ -740,9 +744,9 @@ namespace Calsaria.Support.Units
         {
             if (value is string)
             {
-                // Needs a context with a PropertyDescriptor; the target property type decides
-                // whether ticks or a TimeSpan are returned.
-                if (context.PropertyDescriptor.PropertyType == typeof(Int64))
+                // The target property type decides whether ticks or a TimeSpan are returned; with
+                // no context or PropertyDescriptor neither is known.
+                if (context?.PropertyDescriptor?.PropertyType == typeof(Int64))
                 {
                     long ticks;
                     if (Time.TryParse((string)value, TimeSpanFormatSettings.TypeConverterSettings.DefaultParseUnit, out ticks))
@@ -750,7 +754,7 @@ namespace Calsaria.Support.Units
                         return ticks;
                     }
                 }
-                else if (context.PropertyDescriptor.PropertyType == typeof(TimeSpan))
+                else if (context?.PropertyDescriptor?.PropertyType == typeof(TimeSpan))
                 {
                     TimeSpan timeSpan;
                     if (Time.TryParse((string)value, TimeSpanFormatSettings.TypeConverterSettings.DefaultParseUnit, out timeSpan))
@@ -758,8 +762,8 @@ namespace Calsaria.Support.Units
                         return timeSpan;
                     }
                 }
-                // Strings that fail to parse, or properties of other types, give null instead of
-                // throwing.
+                // Strings that fail to parse, or properties of other or unknown types, give null
+                // instead of throwing.
                 return null;
             }
             return base.ConvertFrom(context, culture, value);

@@ -87,16 +87,17 @@ namespace Calsaria.Support.Units {
         /// <summary>
         /// The name is drawn across the whole bounds, then the right-hand part is painted over with
         /// the back color and the postfix drawn there, keeping the postfix visible at the right
-        /// edge. The brushes are never disposed.
+        /// edge.
         /// </summary>
         public void DrawHumanFriendlyName(Graphics g, Rectangle bounds, Font font, Color foreColor, Color backColor) {
             SizeF postFixWidth = g.MeasureString(PostFix, font);
             RectangleF postFixBounds = new RectangleF(bounds.Right - postFixWidth.Width, bounds.Y, postFixWidth.Width, bounds.Height);
-            SolidBrush foreBrush = new SolidBrush(foreColor);
-            SolidBrush backBrush = new SolidBrush(backColor);
-            g.DrawString(HumanFriendlyNameNoPostFix, font, foreBrush, bounds);
-            g.FillRectangle(backBrush, postFixBounds);
-            g.DrawString(PostFix, font, foreBrush, postFixBounds);
+            using (SolidBrush foreBrush = new SolidBrush(foreColor))
+            using (SolidBrush backBrush = new SolidBrush(backColor)) {
+                g.DrawString(HumanFriendlyNameNoPostFix, font, foreBrush, bounds);
+                g.FillRectangle(backBrush, postFixBounds);
+                g.DrawString(PostFix, font, foreBrush, postFixBounds);
+            }
         }
     }
 

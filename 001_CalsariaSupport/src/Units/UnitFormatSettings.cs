@@ -68,7 +68,7 @@ namespace Calsaria.Support.Units
       var trailingZeros = $"D{TrailingDigits}";
       // Only the absolute fractional part is scaled, e.g. 3.14159 with TrailingDigits 2 gives
       // 0.14159 * 100 = 14.159, rounded to 14, printed "14".
-      return ((int)Math.Round((Math.Abs(number) % 1) * Math.Pow(10, TrailingDigits)))
+      return ((long)Math.Round((Math.Abs(number) % 1) * Math.Pow(10, TrailingDigits)))
              .ToString(trailingZeros);
     }
 
