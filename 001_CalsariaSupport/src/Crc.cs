@@ -67,8 +67,7 @@ namespace Calsaria.Support
     public class Crc8 : Crc<byte>
     {
         /// <summary>
-        /// Passed through as the start value. The Crc8 constructor also uses its start value as the
-        /// table's generator polynomial.
+        /// The table's generator polynomial, and the start value of the parameterless constructor.
         /// </summary>
         public const byte DefaultPolynom = 0xD5;
 
@@ -83,7 +82,6 @@ namespace Calsaria.Support
         /// <param name="startValue">Start value for the 8 bit CRC</param>
         public Crc8(byte startValue) : base(startValue)
         {
-            // Must run before the table loop, which reads _crcValue as the polynomial.
             Reset();
 
             // Create a lookup table for these values so it doesn't 
@@ -97,7 +95,7 @@ namespace Calsaria.Support
                     {
                         // curByte is an int, so it grows past 8 bits here. Only the low byte is
                         // kept when the entry is stored.
-                        curByte = (curByte << 1) ^ _crcValue;
+                        curByte = (curByte << 1) ^ DefaultPolynom;
                     }
                     else
                     {

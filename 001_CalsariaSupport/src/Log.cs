@@ -87,8 +87,7 @@ namespace Calsaria.Support
         /// <param name="logWindowStream"></param>
         public static void SetLogWindow(Stream logWindowStream)
         {
-            // Unlike the file writer, this writer is not flushed per line. Lines reach the stream
-            // when its buffer fills or it is flushed.
+            // Flushed per line like the file writer, so the window gets every line as it is logged.
             _logWindowWriter = new StreamWriter(logWindowStream);
             LogInfo("Log", "Log window set");
         }
@@ -235,6 +234,7 @@ namespace Calsaria.Support
             if (_logWindowWriter != null)
             {
                 _logWindowWriter.WriteLine(fileMessage);
+                _logWindowWriter.Flush();
             }
             if (_consoleWriter != null)
             {
@@ -302,7 +302,8 @@ namespace Calsaria.Support
         /// <returns></returns>
         public static IEnumerable<LogMessage> LoadLogMessages(string filePath)
         {
-            var fileReader = new StreamReader(filePath, Encoding.UTF8);
+            // The active log file is held open by the file writer, so writing is shared.
+            var fileReader = new StreamReader(new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.UTF8);
             var logMessages = new LinkedList<LogMessage>();
 
             // Splits only on Environment.NewLine, which matches how WriteLine ends lines on this

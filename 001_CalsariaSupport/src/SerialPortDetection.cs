@@ -119,7 +119,7 @@ namespace Calsaria.Support
             // same as Unknown.
             if (SerialPortType == SerialPortType.Disencouradged)
             {
-                foreColor = ControlPaint.Light(foreColor, 25);
+                foreColor = ControlPaint.Light(foreColor, 0.25f);
                 font = new Font(font, font.Style | FontStyle.Strikeout);
             }
 

@@ -171,7 +171,8 @@ namespace Calsaria.Support.Controls
 			// x starts below the icon. y centers the text across the header: with width 22 and
 			// text height 14, y = -(22-14)/2 - 14 = -18, leaving 4 pixels on each side.
 			PointF labelCenter = new PointF(icon.Height + icon.Margin.Vertical, -(header.Width - labelSize.Height) / 2 - labelSize.Height);
-			e.Graphics.DrawString(Title, Font, new SolidBrush(ForeColor), labelCenter);
+			using (SolidBrush brush = new SolidBrush(ForeColor))
+				e.Graphics.DrawString(Title, Font, brush, labelCenter);
 		}
 		#endregion
 	}

@@ -13,12 +13,11 @@ namespace Calsaria.Support.Extensions
 		public static string Description(this Enum enumValue)
 		{
 			var type = enumValue.GetType();
-			// Works only for values equal to one defined member. Combined flags or undefined
-			// numbers give a name that matches no field.
+			// Combined flags or undefined numbers give a name that matches no field.
 			var memInfo = type.GetField(enumValue.ToString());
-			var attributes = memInfo.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
-			// Falls back to the member name when no DescriptionAttribute is present.
-			return attributes.Length > 0
+			var attributes = memInfo?.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
+			// Falls back to the name when there is no field or no DescriptionAttribute.
+			return attributes?.Length > 0
 				? ((System.ComponentModel.DescriptionAttribute)attributes[0]).Description
 				: enumValue.ToString();
 		}

@@ -45,7 +45,7 @@ namespace Calsaria.Support.Maths
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj.GetType() != this.GetType())
+            if (obj?.GetType() != this.GetType())
                 return base.Equals(obj);
             CLine l2 = (CLine)obj;
             if (m_anIndex[0] == l2.m_anIndex[0] && m_anIndex[1] == l2.m_anIndex[1])
@@ -54,22 +54,21 @@ namespace Calsaria.Support.Maths
         }
 
         /// <summary>
-        /// Equals is index based but the hash is per instance, so equal lines can land in different
-        /// hash buckets.
+        /// Symmetric in the two indices, as Equals is.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_anIndex[0] ^ m_anIndex[1];
         }
 
         public static bool operator ==(CLine l1, CLine l2)
         {
-            return l1.Equals(l2);
+            return Equals(l1, l2);
         }
 
         public static bool operator !=(CLine l1, CLine l2)
         {
-            return !l1.Equals(l2);
+            return !Equals(l1, l2);
         }
 
         /// <summary>

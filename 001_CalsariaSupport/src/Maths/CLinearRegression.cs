@@ -58,11 +58,11 @@ namespace Calsaria.Support.Maths
             m_dRegressionCoeff[1] = 0.0;
             m_dRegressionCoeff[2] = 0.0;
 
-            CalculateRegression(X, Y, Z);
+            bool bSolved = CalculateRegression(X, Y, Z);
             
-            // A tilt above 1.5 rad (about 86 degrees) means the points lie near a vertical plane,
-            // so y is replaced by the xy-line fitted through them.
-            if (System.Math.Abs(Get_phiX()) > 1.5 || System.Math.Abs(Get_phiY()) > 1.5)
+            // A singular matrix or a tilt above 1.5 rad (about 86 degrees) means the points lie
+            // near a vertical plane, so y is replaced by the xy-line fitted through them.
+            if (!bSolved || System.Math.Abs(Get_phiX()) > 1.5 || System.Math.Abs(Get_phiY()) > 1.5)
             {
                 Fitab dataFit = new Fitab(X, Y);
                 dLineXY_A = dataFit.A;
@@ -75,6 +75,9 @@ namespace Calsaria.Support.Maths
                     Weight[i] = 1.0;
                 }
                 Fitlin datafit = new Fitlin(X, Z, Weight, Line3DToApproximate);
+                // On the line, 1, y and -x are linearly dependent, so b is held at zero and the
+                // plane z = a - c*x through the fitted line is taken.
+                datafit.Hold(1, 0.0);
                 datafit.Fit();
                 m_dRegressionCoeff[0] = datafit.Parameters[0];
                 m_dRegressionCoeff[1] = datafit.Parameters[1];
@@ -84,9 +87,9 @@ namespace Calsaria.Support.Maths
 
         /// <summary>
         /// Normal equations of the least-squares plane with basis (1, y, -x); m_nNoOfSteps points
-        /// are used.
+        /// are used. Returns false, leaving the coefficients, when the matrix is singular.
         /// </summary>
-        private void CalculateRegression(double[] X, double[] Y, double[] Z)
+        private bool CalculateRegression(double[] X, double[] Y, double[] Z)
         {
             double SumF = 0, SumF_Y1 = 0, SumF_X = 0;
             double SumXY1 = 0, SumXY2 = 0;
@@ -123,14 +126,14 @@ namespace Calsaria.Support.Maths
             CMatrixF.Set(1, 0, SumF_Y1);
             CMatrixF.Set(2, 0, SumF_X);
 
-            // A singular matrix is left uninverted and the result then comes from the unchanged
-            // sums.
-            CMatrixXY.InverseTP();
+            if (!CMatrixXY.InverseTP())
+                return false;
             CMatResult = CMatrixXY.Mul(CMatrixF);
 
             m_dRegressionCoeff[0] = CMatResult.Get(0, 0);
             m_dRegressionCoeff[1] = CMatResult.Get(1, 0);
             m_dRegressionCoeff[2] = CMatResult.Get(2, 0);
+            return true;
         }
 
         public double Get_z0()

@@ -37,7 +37,7 @@ namespace Calsaria.Support.Maths
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj.GetType() != this.GetType())
+            if (obj?.GetType() != this.GetType())
                 return base.Equals(obj);
             CTriangle t2 = (CTriangle)obj;
             return (m_anIndex[0] == t2.m_anIndex[0]
@@ -47,17 +47,17 @@ namespace Calsaria.Support.Maths
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (m_anIndex[0] * 31 + m_anIndex[1]) * 31 + m_anIndex[2];
         }
 
         public static bool operator ==(CTriangle t1, CTriangle t2)
         {
-            return t1.Equals(t2);
+            return Equals(t1, t2);
         }
 
         public static bool operator !=(CTriangle t1, CTriangle t2)
         {
-            return !t1.Equals(t2);
+            return !Equals(t1, t2);
         }
 
         public static bool operator <(CTriangle t1, CTriangle t2)

@@ -202,7 +202,7 @@ namespace Calsaria.Support.Maths
 			}
 		}
 
-		private void Hold(int i, double val)
+		public void Hold(int i, double val)
 		{
 			_ia[i] = false;
 			Parameters[i] = val;

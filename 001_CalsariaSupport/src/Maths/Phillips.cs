@@ -183,7 +183,7 @@ namespace Calsaria.Support.Maths
           }
         }
         // letzten Punkt setzen = Mittelpunkt, letzter Transversallinien-Punkt
-        objFig.LongitudinalLines[i].Points[nNumberTransversalLines - 1].Height = dHeight[objFigOpen.TransversalLines.Count - 1, i];
+        objFig.LongitudinalLines[i].Points[(objFig.TransversalLines.Count - 1) * nMeasuringDensityLongLine].Height = dHeight[objFigOpen.TransversalLines.Count - 1, i];
       }
 
       // Hierarchisch wird in Querzugslinie rechnen
@@ -242,7 +242,7 @@ namespace Calsaria.Support.Maths
           }
         }
         // letzten Punkt setzen = Mittelpunkt: Hier wird der letzte Punkt der Transversellinie -> Mittellinie -> (das ist der Mittelpunkt) setzt 
-        objFig.TransversalLines[i].Points[nNumberLongLines - 1].Height = dHeight[i, objFigOpen.LongitudinalLines.Count - 1];
+        objFig.TransversalLines[i].Points[(objFig.LongitudinalLines.Count - 1) * nMeasuringDensityTransversalLine].Height = dHeight[i, objFigOpen.LongitudinalLines.Count - 1];
       }
     }
 
@@ -363,9 +363,9 @@ namespace Calsaria.Support.Maths
           string[] strPattern = new string[5];
           int k = 0;
 
-          // Arrays have nP entries, the point count of the largest area; more collected points
-          // than that raise IndexOutOfRangeException.
-          for (int j = 0; j < System.Math.Ceiling((float)objTargetFigure.StepCountTransversal / (float)nMeasuringDensityLongLine); j++)
+          // Arrays have nP entries, the point count of the largest area, which counts a crossing
+          // once on each of its two lines; every line is read, so all nP entries are filled.
+          for (int j = 0; j < objTargetFigure.TransversalLines.Count; j++)
           {
             for (int i = 0; i < objTargetFigure.TransversalLines[j].Points.Count; i++)
             {
@@ -382,7 +382,7 @@ namespace Calsaria.Support.Maths
           // ------------------------------------
           // Abgleich in 2. Richtung: Querrichtung
           // ------------------------------------
-          for (int i = 0; i < System.Math.Ceiling((float)objTargetFigure.StepCountLongitudinal / (float)nMeasuringDensityTransversalLine); i++)
+          for (int i = 0; i < objTargetFigure.LongitudinalLines.Count; i++)
           {
             for (int j = 0; j < objTargetFigure.LongitudinalLines[i].Points.Count; j++)
             {

@@ -40,7 +40,8 @@ namespace Calsaria.Support.Maths
 
 			// CUBSM1 names its outputs D, C, B, A in that order, so _a receives the cubic
 			// coefficients and _d the values at the points. CUBSM1 needs at least five points.
-			CUBSM1(_points.Count, x, y, DefaultPValue, _yy, _a, _b, _c, _d);
+			if (!CUBSM1(_points.Count, x, y, DefaultPValue, _yy, _a, _b, _c, _d))
+				throw new ArgumentException("Cannot build a spline through these points; at least five are needed", nameof(points));
 
 			SensorSplineData = new SplineInterval[_points.Count];
 			for (int i = 0; i < _points.Count; i++)
@@ -399,7 +400,7 @@ namespace Calsaria.Support.Maths
 		{
 			// i is a starting guess, typically kept from a previous call. A return of 3 means V
 			// lies outside X[0]..X[n-1]. X must be ascending.
-			if (i > n) i = 0;
+			if (i >= n - 1) i = 0;
 
 			if (V < X[0] || V > X[n - 1])
 			{

@@ -654,10 +654,11 @@ namespace Calsaria.Support.Units
     public static class TimeUnitExtensionMethods
     {
         public static UnitAttribute GetUnitAttribute(TimeUnit timeUnit) {
-            if (timeUnit != TimeUnit.None) {
-                // Looks up the enum field by name, so combined flags or undefined values find no
-                // field and throw.
-                Attribute unitAttribute = Attribute.GetCustomAttribute(timeUnit.GetType().GetField(timeUnit.ToString()), typeof(UnitAttribute));
+            // Looks up the enum field by name, so combined flags or undefined values find no field
+            // and end below.
+            var field = timeUnit.GetType().GetField(timeUnit.ToString());
+            if (timeUnit != TimeUnit.None && field != null) {
+                Attribute unitAttribute = Attribute.GetCustomAttribute(field, typeof(UnitAttribute));
                 UnitAttribute attr = unitAttribute as UnitAttribute;
                 if (attr != null) {
                     return attr;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Resources;
+using System.Text;
 using Calsaria.Support;
 using Calsaria.Support.Collections;
 using Calsaria.Support.Extensions;
@@ -35,6 +36,10 @@ namespace Program.Tests.Support
             string first = Log.GetLogFileName();
             Log.LogWarn("Tag", "a;b {0}\nc", 5);
             Log.LogInfo("Tag", "bad {1}", 5);
+            var window = new MemoryStream();
+            Log.SetLogWindow(window);
+            Assert.Contains("Log window set", Encoding.UTF8.GetString(window.ToArray()));
+            Log.SetLogWindow(Stream.Null);
             Log.SetLogFile(dir + "/", "App"); // closes the first file; the same minute gives " 1.log"
             Assert.NotEqual(first, Log.GetLogFileName());
             var msgs = Log.LoadLogMessages(first).ToList();
@@ -114,6 +119,7 @@ namespace Program.Tests.Support
         {
             Assert.Equal("ZEROTRONIC Type 1", DeviceId.Zerotronic1.Description());
             Assert.Equal("Meter", Calsaria.Support.Units.LengthUnit.Meter.Description());
+            Assert.Equal("999", ((DeviceId)999).Description());
             TypeConverter conv = TypeDescriptor.GetConverter(typeof(DeviceId));
             Assert.True(conv.CanConvertTo(typeof(string)));
             Assert.Equal("MINILEVEL NT", conv.ConvertToString(DeviceId.MinilevelNt));

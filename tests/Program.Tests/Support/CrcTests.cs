@@ -22,6 +22,8 @@ namespace Program.Tests.Support
             byte c8 = crc8.CalculateChecksum(Check);
             Assert.Equal(0x1E, c8);
             Assert.Equal(0, crc8.CalculateChecksum(Encoding.ASCII.GetBytes("123456789" + (char)c8)));
+            // Another start value keeps the polynomial 0xD5 (CRC-8/DVB-S2 starts at 0).
+            Assert.Equal(0xBC, new Crc8(0).CalculateChecksum(Check));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+using Calsaria.Support;
 using Calsaria.Support.Controls;
 using Calsaria.Support.IO;
 using Calsaria.WyBus;
@@ -62,6 +64,23 @@ namespace Program.Tests.Support
                 h.Collapsed = false;
                 Assert.Equal(300, h.Width);
                 Assert.True(h.Controls.Contains(h.ContentArea));
+            }
+        }
+
+        [Fact]
+        public void DiscouragedPortTextStaysVisible()
+        {
+            using (var bmp = new Bitmap(120, 20))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                var port = new SerialPortInfo("COM3") { SerialPortType = SerialPortType.Disencouradged };
+                port.DrawListEntry(g, new Rectangle(0, 0, 120, 20), SystemFonts.DefaultFont, Color.Black);
+                bool ink = false;
+                for (int x = 20; x < 120; x++)
+                    for (int y = 0; y < 20; y++)
+                        ink |= bmp.GetPixel(x, y).ToArgb() != Color.White.ToArgb();
+                Assert.True(ink);
             }
         }
     }

@@ -37,6 +37,9 @@ namespace Program.Tests.Support
             Assert.InRange(mid, 6.0, 6.5);
             Assert.Equal(double.NegativeInfinity, s.Interpolate(-1));
             Assert.Equal(double.PositiveInfinity, s.Interpolate(6));
+            int last = 5;
+            Assert.Equal(0, Spline.INTONE(x, 6, 5, ref last));
+            Assert.Throws<ArgumentException>(() => new Spline(new[] { 0.0, 1, 2 }, new[] { 0.0, 1, 4 }));
             var rx = Enumerable.Reverse(x).ToArray();
             var down = new Spline(rx, rx.Select(v => v * v).ToArray());
             Assert.Equal(mid, down.Interpolate(2.5), 9);
@@ -76,6 +79,12 @@ namespace Program.Tests.Support
             var line = new CLinearRegression(new[] { 0.0, 1, 2 }, new[] { 1.0, 1.5, 2 }, 3);
             Assert.Equal(1.0, line.Get_Coeff_a(), 9);
             Assert.Equal(0.5, line.Get_Coeff_b(), 9);
+            // Points on one line along x: the plane goes through the fitted line, level across it.
+            double[] lx = { 0, 0.1, 0.2, 0.3 };
+            var along = new CLinearRegression(lx, new double[4], lx.Select(v => 0.001 + 0.0005 * v).ToArray(), 4);
+            Assert.Equal(0.001, along.Get_Coeff_a(), 12);
+            Assert.Equal(0.0, along.Get_Coeff_b(), 12);
+            Assert.Equal(-0.0005, along.Get_Coeff_c(), 12);
 
             var end = new CEndPoint(px, py, pz);
             Assert.Equal(1.0, end.Get_Coeff_a(), 9);
@@ -128,6 +137,10 @@ namespace Program.Tests.Support
             // EndPoint takes the unit normal's components as slopes (small-angle form).
             Assert.InRange(Flatness(ph.GetPhillipsHeights("EndPoint")), 0.05, 0.06);
             Assert.Equal(0.6, Flatness(ph.GetHeights()), 6);
+            // Step counts given as the numbers of lines close and fit the same grid.
+            var counted = Grid(0.05);
+            counted.StepCountLongitudinal = counted.StepCountTransversal = 3;
+            Assert.Equal(0.05, Flatness(new Phillips(counted).GetPhillipsHeights("LSE")), 6);
             string xml = System.IO.Path.GetTempFileName();
             ph.GetPhillipsHeights("ISO1101").WriteXml(xml);
             var back = CInterfaceFigure.ReadXml(xml);
@@ -136,6 +149,18 @@ namespace Program.Tests.Support
             var bad = Grid(0);
             bad.LongitudinalLines[0].Points.RemoveAt(4);
             Assert.Equal("GridNotMatchException", Assert.ThrowsAny<Exception>(() => new Phillips(bad)).GetType().Name);
+        }
+
+        [Fact]
+        public void LinesAndTrianglesCompareByIndices()
+        {
+            var pts = new[] { new CVector(0, 0, 0), new CVector(1, 0, 0), new CVector(0, 1, 0) };
+            var line = new CLine(0, 1, 2, -1, pts);
+            Assert.False(line == null || line.Equals(null));
+            Assert.Single(new HashSet<CLine> { line, new CLine(1, 0, -1, 2, pts) });
+            var tri = new CTriangle(0, 1, 2, pts);
+            Assert.False(tri == null || tri.Equals(null));
+            Assert.Single(new HashSet<CTriangle> { tri, new CTriangle(0, 1, 2, pts) });
         }
     }
 }

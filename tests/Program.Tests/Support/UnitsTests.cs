@@ -60,6 +60,9 @@ namespace Program.Tests.Support
             Assert.Equal("3 m", t.ToString());
             t.SubtractStep();
             Assert.Equal(TimeSpan.FromMinutes(2), t.TimeSpan);
+            t.UnitType = TimeUnit.Minute | TimeUnit.Second; // no single unit: the step is 0
+            t.AddStep();
+            Assert.Equal(TimeSpan.FromMinutes(2), t.TimeSpan);
         }
 
         [Fact]
