@@ -42,7 +42,8 @@ namespace TeldeVan
             trd.SetApartmentState(ApartmentState.STA);
             trd.Start();
 
-            while (frmSplashScreen == null)
+            // Waits for the window handle too, so that CloseForm can always reach the window.
+            while (frmSplashScreen == null || !frmSplashScreen.IsHandleCreated)
                 Application.DoEvents();
         }
 
@@ -66,10 +67,13 @@ namespace TeldeVan
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            LinearGradientBrush linear = new LinearGradientBrush(e.ClipRectangle, Color.DarkGray, Color.White, LinearGradientMode.Vertical);
-            linear.SetSigmaBellShape(0.3f, 0.7f);
-            e.Graphics.FillRectangle(linear, 0, 0, this.Width, this.Height);
-            e.Graphics.DrawRectangle(new Pen(Brushes.Gray, 3f), 0, 0, this.Width - 1, this.Height - 1);
+            using (LinearGradientBrush linear = new LinearGradientBrush(e.ClipRectangle, Color.DarkGray, Color.White, LinearGradientMode.Vertical))
+            using (Pen pen = new Pen(Brushes.Gray, 3f))
+            {
+                linear.SetSigmaBellShape(0.3f, 0.7f);
+                e.Graphics.FillRectangle(linear, 0, 0, this.Width, this.Height);
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            }
         }
 
         private void FSplashScreen_Load(object sender, EventArgs e)

@@ -757,7 +757,7 @@ namespace TeldeVan
                         // The path is quoted so that spaces in it survive the shell start.
                         process.StartInfo.FileName = "\"" + sCalsariaDYNAMPath + "\"";
 
-                        process.StartInfo.WorkingDirectory = sCalsariaDYNAMPath;
+                        process.StartInfo.WorkingDirectory = Path.GetDirectoryName(sCalsariaDYNAMPath);
                         process.StartInfo.UseShellExecute = true;
                         process.StartInfo.Arguments = "-wc";
                         process.Start();

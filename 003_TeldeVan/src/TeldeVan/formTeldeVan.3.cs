@@ -68,7 +68,7 @@ namespace TeldeVan
                         sCalsariaDYNAMPath += sCalsariaDYNAMName;
                         objProcess.StartInfo.FileName = "\"" + sCalsariaDYNAMPath + "\"";
                     }
-                    objProcess.StartInfo.WorkingDirectory = sCalsariaDYNAMPath;
+                    objProcess.StartInfo.WorkingDirectory = System.IO.Path.GetDirectoryName(sCalsariaDYNAMPath);
                     objProcess.StartInfo.UseShellExecute = true;
                     objProcess.StartInfo.Arguments = string.Empty;
                     objProcess.Start();
@@ -228,23 +228,24 @@ namespace TeldeVan
 
                     StopBackgroundWorkers();
 
-                    // The field is replaced with the quoted full path, and that value is used
-                    // below for both FileName and WorkingDirectory.
+                    // The full path is kept apart from the field, so a retry and the other uses
+                    // of the field still see the stored path; the program runs in its folder.
+                    string sFileName;
                     if (sCalsariaINSERTPath.EndsWith(".exe"))
                     {
-                        sCalsariaINSERTPath = "\"" + sCalsariaINSERTPath + "\"";
+                        sFileName = sCalsariaINSERTPath;
                     }
                     else
                     {
-                        sCalsariaINSERTPath = "\"" + sCalsariaINSERTPath + sCalsariaINSERTName + "\"";
+                        sFileName = sCalsariaINSERTPath + sCalsariaINSERTName;
                     }
 
                     System.Diagnostics.Process calsariaInsertProcess = new System.Diagnostics.Process()
                     {
                         StartInfo =
                         {
-                            FileName = sCalsariaINSERTPath,
-                            WorkingDirectory = sCalsariaINSERTPath,
+                            FileName = sFileName,
+                            WorkingDirectory = System.IO.Path.GetDirectoryName(sFileName),
                             UseShellExecute = true,
                             Arguments = string.Empty
                         }

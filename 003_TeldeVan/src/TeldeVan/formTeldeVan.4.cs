@@ -151,13 +151,16 @@ namespace TeldeVan
                 this.wc.DownloadFileCompleted += new AsyncCompletedEventHandler(this.Wc_DownloadFileCompleted);
                 this.wc.DownloadFileAsync(new Uri(_sUrl), file2);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // If any setup step throws, every bar is hidden again and the tabs are unlocked,
-                // so the form does not stay stuck in its downloading state.
+                // If any setup step throws, every bar and the cancel button are hidden again, the
+                // tabs are unlocked and the error is shown, so the form does not stay stuck in
+                // its downloading state.
+                this.btnCancelDownload.Visible = false;
                 this.progressDownload.Visible = this.progressBarDownloadCalsariaSPEC.Visible = this.progressBarDownloadCalsariaSPEC_E.Visible = this.progressBarDownloadCalsariaSPEC_P.Visible = this.progressBarDownloadCalsariaDYNAM.Visible = this.progressBarDownloadCalsariaPLOT.Visible = this.progressBarDownloadCalsariaCHART.Visible = this.progressBarDownloadCalsariaINSERT.Visible = this.progressBarDownloadConfigurator.Visible = this.progressBarDownloadLEDCorssConfig.Visible = this.progressBarDownloadLEDCorssConfig.Visible = false;
                 this.progressBarDownloadZEROTRONIC.Visible = this.progressBarDownloadFirmwareLoader.Visible = this.progressBarDownloadLabEXCELClino.Visible = false;
                 this.tabControl.Enabled = true;
+                MessageBox.Show(ex.Message, Translations.sError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
@@ -273,11 +276,15 @@ namespace TeldeVan
             if (registryKey != null)
             {
                 // The default value holds the full path to the exe; when it is empty, the Path
-                // value, which holds only a folder, is used instead.
+                // value, which holds only a folder, is used instead, with a trailing separator.
                 string text = Convert.ToString(registryKey.GetValue(""));
                 if (text.Equals(String.Empty))
                 {
                     text = Convert.ToString(registryKey.GetValue("Path"));
+                    if (text != String.Empty && !text.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    {
+                        text += Path.DirectorySeparatorChar;
+                    }
                 }
                 else
                 {

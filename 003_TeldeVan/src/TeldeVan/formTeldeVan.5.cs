@@ -48,8 +48,8 @@ namespace TeldeVan {
                     if (x > 0) {
                         string c = sHTML.Substring(x, Math.Min(500, sHTML.Length - x));
                         int x1 = int.MaxValue, x2 = int.MaxValue;
-                        Match match = Regex.Match(c, @"([0-9]+).([0-9]+).([0-9]+).([0-9]+)");
-                        Match match1 = Regex.Match(c, @"([0-9]+).([0-9]+).([0-9]+)");
+                        Match match = Regex.Match(c, @"([0-9]+)\.([0-9]+)\.([0-9]+)\.([0-9]+)");
+                        Match match1 = Regex.Match(c, @"([0-9]+)\.([0-9]+)\.([0-9]+)");
                         if (match.Captures.Count > 0)
                             x1 = c.IndexOf(match.Value);
                         if (match1.Captures.Count > 0)
@@ -353,6 +353,8 @@ namespace TeldeVan {
                     tabControl.Enabled = true;
                     return;
                 }
+                if (e.Error != null)
+                    throw e.Error;
                 string folderName = Environment.GetEnvironmentVariable("USERPROFILE") + "\\Downloads\\" + Application.CompanyName + "\\" + Application.ProductName + "\\";
                 using (ZipArchive archive = ZipFile.OpenRead(folderName + sDownloadName)) {
                     foreach (ZipArchiveEntry entry in archive.Entries) {
@@ -393,6 +395,7 @@ namespace TeldeVan {
                 progressBarDownloadLEDCorssConfig.Visible = progressBarDownloadZEROTRONIC.Visible =
                 progressBarDownloadFirmwareLoader.Visible = progressBarDownloadLabEXCELClino.Visible = false;
                 tabControl.Enabled = true;
+                MessageBox.Show(ex.Message, Translations.sError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

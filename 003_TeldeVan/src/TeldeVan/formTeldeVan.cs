@@ -160,19 +160,19 @@ namespace TeldeVan
                 // Resolves a wildcard file name in the folder part of the path. For example,
                 // "C:\W\DYNAM II - *.*.*.exe" searches "C:\W\" for that pattern. Only a single
                 // match replaces the path. With zero or several matches, the wildcard path stays,
-                // GetVersionInfo throws, and the version becomes "". Directory.GetFiles is outside
-                // the try, so its exceptions are not caught here.
-                if (sDynamPath.Contains("*.*.*.exe"))
-                {
-                    var sFileName = Path.GetFileName(sDynamPath);
-                    var fileDynam = Directory.GetFiles(Path.GetFullPath(sDynamPath.Remove(sDynamPath.LastIndexOf(sFileName))), sFileName);
-                    if (fileDynam.Length == 1)
-                    {
-                        sDynamPath = fileDynam[0];
-                    }
-                }
+                // GetVersionInfo throws, and the version becomes "". Directory.GetFiles is inside
+                // the try, so a missing folder also leaves an empty version.
                 try
                 {
+                    if (sDynamPath.Contains("*.*.*.exe"))
+                    {
+                        var sFileName = Path.GetFileName(sDynamPath);
+                        var fileDynam = Directory.GetFiles(Path.GetFullPath(sDynamPath.Remove(sDynamPath.LastIndexOf(sFileName))), sFileName);
+                        if (fileDynam.Length == 1)
+                        {
+                            sDynamPath = fileDynam[0];
+                        }
+                    }
                     // GetVersionInfo throws for a missing file. Catching that exception leaves an
                     // empty version, so the button shows no number.
                     sVersionDynamII = FileVersionInfo.GetVersionInfo(sDynamPath).ProductVersion;
@@ -312,17 +312,17 @@ namespace TeldeVan
                 // Only the "setup_FirmwareLoaderCalsaria" prefix is tested here, while the
                 // condition above tests the full wildcard name. Resolution follows the same
                 // single-match rule as for DYNAM.
-                if (sLoaderPath.Contains("setup_FirmwareLoaderCalsaria"))
-                {
-                    var sFileName = Path.GetFileName(sLoaderPath);
-                    var fileLoader = Directory.GetFiles(Path.GetFullPath(sLoaderPath.Remove(sLoaderPath.LastIndexOf(sFileName))), sFileName);
-                    if (fileLoader.Length == 1)
-                    {
-                        sLoaderPath = fileLoader[0];
-                    }
-                }
                 try
                 {
+                    if (sLoaderPath.Contains("setup_FirmwareLoaderCalsaria"))
+                    {
+                        var sFileName = Path.GetFileName(sLoaderPath);
+                        var fileLoader = Directory.GetFiles(Path.GetFullPath(sLoaderPath.Remove(sLoaderPath.LastIndexOf(sFileName))), sFileName);
+                        if (fileLoader.Length == 1)
+                        {
+                            sLoaderPath = fileLoader[0];
+                        }
+                    }
                     sVersionFirmwareLoader = FileVersionInfo.GetVersionInfo(sLoaderPath).ProductVersion;
                 }
                 catch

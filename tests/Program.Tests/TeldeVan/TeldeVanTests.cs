@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.IO;
@@ -58,6 +59,35 @@ namespace Program.Tests.TeldeVan
 		}
 
 		[Fact]
+		public void DynamWildcardPathInAMissingFolderLeavesItsVersionEmptyAndTheOthersAreRead()
+		{
+			object link = Settings.Default["DynamII"];
+			Settings.Default["DynamII"] = Path.Combine(Path.GetTempPath(), "teldevan-none-" + Guid.NewGuid().ToString("N"), "DYNAM II - *.*.*.exe");
+			try
+			{
+				var form = new formTeldeVan();
+				var plot = Find<Button>(form, "btnCalsariaPLOTDownload");
+				Until(() => plot.Text.Contains("\n"));
+				Assert.EndsWith("\r\n1.5.2", plot.Text);
+				Assert.EndsWith("\r\n", Find<Button>(form, "btnCalsariaDYNAMDownload").Text);
+			}
+			finally
+			{
+				Settings.Default["DynamII"] = link;
+			}
+		}
+
+		[Fact]
+		public void SplashScreenClosedAtOnceAfterShowingGoesAway()
+		{
+			// As at a fresh start of the hub: no splash screen yet.
+			typeof(FSplashScreen).GetField("frmSplashScreen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			FSplashScreen.ShowSplashScreen();
+			FSplashScreen.CloseForm();
+			Assert.True(FSplashScreen.trd.Join(10000));
+		}
+
+		[Fact]
 		public void ProductDownloadIsRefusedAfterTheCutOffButTheHubsOwnSetupIsUnzipped()
 		{
 			string home = Path.Combine(Path.GetTempPath(), "teldevan-home-" + Guid.NewGuid().ToString("N"));
@@ -106,6 +136,33 @@ namespace Program.Tests.TeldeVan
 				Until(() => licence.Text != Translations.sLicenseChecking);
 				Assert.Equal(Translations.sLicenseNotValid, licence.Text);
 				Assert.Equal(Translations.sNoValidLicense, toolTip.GetToolTip(licence));
+			}
+			finally
+			{
+				Registry.LocalMachine.DeleteSubKeyTree(key);
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void InstalledProductStartsInItsFolderAndTheHubCloses()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "teldevan-start-" + Guid.NewGuid().ToString("N")) + "/";
+			Directory.CreateDirectory(folder);
+			// The installed program is a script that writes down the folder it runs in.
+			File.WriteAllText(folder + "calsariaINSERT.exe", "#!/bin/sh\npwd > '" + folder + "cwd.txt'\n");
+			Process.Start("chmod", "+x " + folder + "calsariaINSERT.exe").WaitForExit();
+			const string key = @"Software\Microsoft\Windows\CurrentVersion\App Paths\calsariaINSERT.exe";
+			using (var k = Registry.LocalMachine.CreateSubKey(key)) k.SetValue("Path", folder);
+			try
+			{
+				var form = new formTeldeVan();
+				var start = Find<Button>(form, "btnCalsariaINSERTStart");
+				string[] shown = ClosingMessageBoxes(() => typeof(Control).GetMethod("OnClick", Private).Invoke(start, new object[] { EventArgs.Empty }),
+					() => File.Exists(folder + "cwd.txt"));
+				Assert.Empty(shown);
+				Assert.Equal(folder.TrimEnd('/'), File.ReadAllText(folder + "cwd.txt").Trim());
+				Assert.True(form.IsDisposed);
 			}
 			finally
 			{
