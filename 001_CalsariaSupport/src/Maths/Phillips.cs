@@ -87,7 +87,7 @@ namespace Calsaria.Support.Maths
       dMaxClosingError = this.objFigOpen.GetMaxClosingError();
       dMeanClosingError = this.objFigOpen.GetMeanClosingError();
       // The closed figure is a copy, so the open figure keeps the measured heights for GetHeights.
-      this.objFigClosed = (CInterfaceFigure)this.objFigOpen.CopyObject<CInterfaceFigure>();
+      this.objFigClosed = this.objFigOpen.CopyObject<CInterfaceFigure>();
       CalculatePhillipsHeights(ref objFigClosed);
       this.objFigClosed.LiftToMinHeightZero();
     }
@@ -425,7 +425,7 @@ namespace Calsaria.Support.Maths
       }
 
       // Kopiere Figur
-      CInterfaceFigure objReturnFig = (CInterfaceFigure)objFigOpen.CopyObject<CInterfaceFigure>();
+      CInterfaceFigure objReturnFig = objFigOpen.CopyObject<CInterfaceFigure>();
 
       // Schreibe Parameter rein:
       objReturnFig.TiltPlainA = dA;

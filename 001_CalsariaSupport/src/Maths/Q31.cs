@@ -34,11 +34,11 @@ namespace Calsaria.Support.Maths
     public Q31(double value)
     {
       // Doubles at or beyond ±2^32 saturate to the long limits instead of overflowing the cast.
-      if (value >= (long)(1L << (63 - _q)))
+      if (value >= (1L << (63 - _q)))
       {
         _value = long.MaxValue;
       }
-      else if (value < -(long)(1L << (63 - _q)))
+      else if (value < -(1L << (63 - _q)))
       {
         _value = long.MinValue;
       }

@@ -895,7 +895,7 @@ namespace Calsaria.Support.Maths
             List<CTriangle> listT = (List<CTriangle>)mmap[tABC.m_anIndex[0]];
             for (int i = 0, nC = listT.Count; i < nC; i++)
             {
-                CTriangle t = (CTriangle)(listT[i]);
+                CTriangle t = listT[i];
                 if (t == tABC)
                 {
                     isExist = true;
@@ -963,7 +963,7 @@ namespace Calsaria.Support.Maths
             List<CLine> listL = (List<CLine>)mmap[lAB.m_anIndex[0]];
             for (int i = 0, nC = listL.Count; i < nC; i++)
             {
-                CLine l = (CLine)listL[i];
+                CLine l = listL[i];
                 if (l == lAB)
                 {
                     if ((l.m_anIndexL == _undf) && (lAB.m_anIndexL != _undf))
@@ -1129,7 +1129,7 @@ namespace Calsaria.Support.Maths
                 List<CTriangle> listT = (List<CTriangle>)mmap[nKey];
                 for (int i = 0, nC = listT.Count; i < nC; i++)
                 {
-                    CTriangle tTemp = (CTriangle)(listT[i]);
+                    CTriangle tTemp = listT[i];
                     // Triangles of one envelope are measured against the points of the other. The
                     // zone between them is the width of that candidate.
                     int nP = MaxDistanceFromPlainOfTriangle(ref dDMaxCX, tTemp, _dr_opposite * nDir);
@@ -1157,7 +1157,7 @@ namespace Calsaria.Support.Maths
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        CTriangle tTemp = (CTriangle)(listT[i]);
+                        CTriangle tTemp = listT[i];
                         CLine tLineTemp = new CLine(tTemp.m_anIndex[j], tTemp.m_anIndex[(j + 1) % 3], _undf, tTemp.m_anIndex[(j + 2) % 3], m_pPoint);
                         AddLineToMap(tLineTemp, nDir);
                     }
@@ -1211,7 +1211,7 @@ namespace Calsaria.Support.Maths
                 List<CLine> listLA = (List<CLine>)m_mmapIntLineUpperEnv[nKey];
                 for (int i = 0; i < listLA.Count; i++)
                 {
-                    CLine lA = (CLine)(listLA[i]);
+                    CLine lA = listLA[i];
                     if ((lA.m_anIndexR == _undf) || (lA.m_anIndexL == _undf))
                     {
                         continue;
@@ -1224,7 +1224,7 @@ namespace Calsaria.Support.Maths
                         List<CLine> listLB = (List<CLine>)m_mmapIntLineLowerEnv[iLower];
                         for (var j = 0; j < listLB.Count; j++)
                         {
-                            CLine lB = (CLine)(listLB[j]);
+                            CLine lB = listLB[j];
                             // The same edge can appear on both envelopes. Pairing it with itself
                             // would give zero width.
                             if (lA == lB)
