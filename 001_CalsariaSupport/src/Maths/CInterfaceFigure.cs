@@ -320,14 +320,14 @@ namespace Calsaria.Support.Maths
 
             for (int n = intStartPoint; n < intEndPoint; n++)
             {
-                int intLongLinePointNr = n / this.intStepDensityTransversal;
-                int intTransversalLineNr = intLine * this.intStepDensityLongitudinal;
+                int intLongLineNr = n / this.intStepDensityTransversal;
+                int intTransLinePointNr = intLine * this.intStepDensityLongitudinal;
                 bool bIsSameLongLine = ((n % this.intStepDensityTransversal) == 0);
 
-                if (bIsSameLongLine && TransversalLines[intLine].Points[n].IsSamePosition(this.LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr])
-                    && !LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr].IsInAnyArea)
+                if (bIsSameLongLine && TransversalLines[intLine].Points[n].IsSamePosition(this.LongitudinalLines[intLongLineNr].Points[intTransLinePointNr])
+                    && !LongitudinalLines[intLongLineNr].Points[intTransLinePointNr].IsInAnyArea)
                 {
-                    this.SetAreaLongitudinalLine(ref area, intLongLinePointNr, intTransversalLineNr);
+                    this.SetAreaLongitudinalLine(ref area, intLongLineNr, intTransLinePointNr);
                 }
             }
             return -1;
@@ -337,7 +337,7 @@ namespace Calsaria.Support.Maths
         {
             get
             {
-                return objAreas.Max(a2 => a2.NrPoints);
+                return objAreas.Max(area => area.NrPoints);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Calsaria.Support.Maths
         {
             get
             {
-                int intMax = objAreas.Max(a2 => a2.NrPoints);
+                int intMax = objAreas.Max(area => area.NrPoints);
                 int intIndex = -1;
                 for (int n = 0; n < objAreas.Count; n++)
                     if (objAreas[n].NrPoints == intMax)
@@ -648,22 +648,22 @@ namespace Calsaria.Support.Maths
                 if (intTemptStepCounter >= intStartPoint && intTemptStepCounter < intEndPoint
                     && bIsCommonPoint)
                 {
-                    int intLongLinePointNr = intTemptStepCounter / this.intStepDensityTransversal;
-                    int intTransversalLineNr = intLine * this.intStepDensityLongitudinal;
+                    int intLongLineNr = intTemptStepCounter / this.intStepDensityTransversal;
+                    int intTransLinePointNr = intLine * this.intStepDensityLongitudinal;
 
 
-                    if (TransversalLines[intLine].Points[intTemptStepCounter].IsSamePosition(LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr])
-                        && LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr].AreaNr == area.AreaNr
-                        && LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr].DistanceConectionLineToCenterArea >= TransversalLines[intLine].Points[intTemptStepCounter].Distance(area.CenterPoint))
+                    if (TransversalLines[intLine].Points[intTemptStepCounter].IsSamePosition(LongitudinalLines[intLongLineNr].Points[intTransLinePointNr])
+                        && LongitudinalLines[intLongLineNr].Points[intTransLinePointNr].AreaNr == area.AreaNr
+                        && LongitudinalLines[intLongLineNr].Points[intTransLinePointNr].DistanceConectionLineToCenterArea >= TransversalLines[intLine].Points[intTemptStepCounter].Distance(area.CenterPoint))
                     {
                         // Same precedence rule as in the longitudinal walk: a nearer, lower-level
                         // path to the longitudinal line wins.
-                        if (!(LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr].SumDistanceConectionPointToCenterArea <= TransversalLines[intLine].Points[intTemptStepCounter].SumDistanceConectionPointToCenterArea
-                                && LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr].BranchLevel < intBranchLevel))
+                        if (!(LongitudinalLines[intLongLineNr].Points[intTransLinePointNr].SumDistanceConectionPointToCenterArea <= TransversalLines[intLine].Points[intTemptStepCounter].SumDistanceConectionPointToCenterArea
+                                && LongitudinalLines[intLongLineNr].Points[intTransLinePointNr].BranchLevel < intBranchLevel))
                         {
-                            double dblHeightChangeLongitudinalLine = LongitudinalLines[intLongLinePointNr].Points[intTransversalLineNr].Height - TransversalLines[intLine].Points[intTemptStepCounter].Height;
+                            double dblHeightChangeLongitudinalLine = LongitudinalLines[intLongLineNr].Points[intTransLinePointNr].Height - TransversalLines[intLine].Points[intTemptStepCounter].Height;
 
-                            SetHeightsLongitudinalLine(area, intBranchLevel + 1, TransversalLines[intLine].Points[intTemptStepCounter].StepsFromCenterPoint, TransversalLines[intLine].Points[intTemptStepCounter].SumDistanceConectionPointToCenterArea, intLongLinePointNr, intTransversalLineNr, dblHeightChangeLongitudinalLine);
+                            SetHeightsLongitudinalLine(area, intBranchLevel + 1, TransversalLines[intLine].Points[intTemptStepCounter].StepsFromCenterPoint, TransversalLines[intLine].Points[intTemptStepCounter].SumDistanceConectionPointToCenterArea, intLongLineNr, intTransLinePointNr, dblHeightChangeLongitudinalLine);
                         }
                     }
                 }
@@ -1068,8 +1068,8 @@ namespace Calsaria.Support.Maths
                 dblDeltaHeight += TransversalLines[intLine].Points[p].Height - TransversalLines[intLine].Points[p - intDirection].Height;
                 ++intNrSteps;
 
-                int intLongLinePointNr = p / this.intStepDensityTransversal;
-                int intTemptTransversalLineNr = intLine * this.intStepDensityLongitudinal;
+                int intLongLineNr = p / this.intStepDensityTransversal;
+                int intTransLinePointNr = intLine * this.intStepDensityLongitudinal;
                 bool blnIsSameLongLine = ((p % this.intStepDensityTransversal) == 0);
 
                 // The loop closes when a backward transversal walk reaches the cell's start point.
@@ -1080,9 +1080,9 @@ namespace Calsaria.Support.Maths
                 }
 
 
-                if (blnIsSameLongLine && TransversalLines[intLine].Points[p].IsSamePosition(LongitudinalLines[intLongLinePointNr].Points[intTemptTransversalLineNr]))
+                if (blnIsSameLongLine && TransversalLines[intLine].Points[p].IsSamePosition(LongitudinalLines[intLongLineNr].Points[intTransLinePointNr]))
                 {
-                    if (GetClosingErrorLong(intCellNumber, intStartLongLine, intStartLongPoint, intLongLinePointNr, intTemptTransversalLineNr, -intDirection, out dblTemptDeltaHeight, out intTemptNrSteps))
+                    if (GetClosingErrorLong(intCellNumber, intStartLongLine, intStartLongPoint, intLongLineNr, intTransLinePointNr, -intDirection, out dblTemptDeltaHeight, out intTemptNrSteps))
                     {
                         blnClosed = true;
                         break;
@@ -1092,7 +1092,7 @@ namespace Calsaria.Support.Maths
                         blnClosed = true;
                         break;
                     }
-                    if (GetClosingErrorLong(intCellNumber, intStartLongLine, intStartLongPoint, intLongLinePointNr, intTemptTransversalLineNr, intDirection, out dblTemptDeltaHeight, out intTemptNrSteps))
+                    if (GetClosingErrorLong(intCellNumber, intStartLongLine, intStartLongPoint, intLongLineNr, intTransLinePointNr, intDirection, out dblTemptDeltaHeight, out intTemptNrSteps))
                     {
                         blnClosed = true;
                         break;
