@@ -73,8 +73,7 @@ namespace Calsaria.Support.Maths
       get
       {
         // Any index outside the list yields null instead of throwing.
-        CInterfacePoint objConnectionPoint = ((intConnectionPointNr >= 0) && (intConnectionPointNr < objPoints.Count)) ? objPoints[intConnectionPointNr] : null;
-        return objConnectionPoint;
+        return ((intConnectionPointNr >= 0) && (intConnectionPointNr < objPoints.Count)) ? objPoints[intConnectionPointNr] : null;
       }
     }
     public bool IsFirstLine

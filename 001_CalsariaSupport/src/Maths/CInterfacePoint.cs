@@ -232,9 +232,8 @@ namespace Calsaria.Support.Maths
     /// </summary>
     public double Distance(CInterfacePoint p2)
     {
-      double distance = System.Math.Sqrt((this.X - p2.X) * (this.X - p2.X) + 
-                                         (this.Y - p2.Y) * (this.Y - p2.Y));
-      return distance;
+      return System.Math.Sqrt((this.X - p2.X) * (this.X - p2.X) + 
+                              (this.Y - p2.Y) * (this.Y - p2.Y));
     }
 
     #endregion
