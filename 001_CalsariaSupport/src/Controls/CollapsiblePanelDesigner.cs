@@ -19,9 +19,9 @@ namespace Calsaria.Support.Controls
 				// under the name "WorkingArea". Without this, they would land on the panel itself.
 				EnableDesignMode(control.ContentArea, "WorkingArea");
 			}
-			if (this.Control is CollapsiblePanelHorizontal control2)
+			if (this.Control is CollapsiblePanelHorizontal horizontalPanel)
 			{
-				EnableDesignMode(control2.ContentArea, "WorkingArea");
+				EnableDesignMode(horizontalPanel.ContentArea, "WorkingArea");
 			}
 		}
 	}

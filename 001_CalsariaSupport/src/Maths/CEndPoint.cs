@@ -93,11 +93,11 @@ namespace Calsaria.Support.Maths
 
 					if ( matrix_Polynom.InverseTP () )
 					{
-						CMatrix m_coeff = matrix_Polynom.Mul ( vector_Result );
+						CMatrix coeff = matrix_Polynom.Mul ( vector_Result );
 
 						for ( int i = 0; i < 3; i++ )
 						{
-							m_dEndPointCoeff [i] = m_coeff.Get ( i, 0 );
+							m_dEndPointCoeff [i] = coeff.Get ( i, 0 );
 						}
 					}
 				}

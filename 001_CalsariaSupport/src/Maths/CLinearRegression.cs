@@ -74,14 +74,14 @@ namespace Calsaria.Support.Maths
                 {
                     Weight[i] = 1.0;
                 }
-                Fitlin datafit = new Fitlin(X, Z, Weight, Line3DToApproximate);
+                Fitlin planeFit = new Fitlin(X, Z, Weight, Line3DToApproximate);
                 // On the line, 1, y and -x are linearly dependent, so b is held at zero and the
                 // plane z = a - c*x through the fitted line is taken.
-                datafit.Hold(1, 0.0);
-                datafit.Fit();
-                m_dRegressionCoeff[0] = datafit.Parameters[0];
-                m_dRegressionCoeff[1] = datafit.Parameters[1];
-                m_dRegressionCoeff[2] = datafit.Parameters[2];
+                planeFit.Hold(1, 0.0);
+                planeFit.Fit();
+                m_dRegressionCoeff[0] = planeFit.Parameters[0];
+                m_dRegressionCoeff[1] = planeFit.Parameters[1];
+                m_dRegressionCoeff[2] = planeFit.Parameters[2];
             }
         }
 

@@ -25,14 +25,14 @@ namespace Calsaria.Support.Maths
       // and is never divided out here.
       double w = y - (_z1 * _biq.A1) - (_z2 * _biq.A2);
 
-      double _y = ((w * _biq.B0) + (_z1 * _biq.B1) + (_z2 * _biq.B2)) * _biq.Gain;
+      double output = ((w * _biq.B0) + (_z1 * _biq.B1) + (_z2 * _biq.B2)) * _biq.Gain;
 
       // _z1 and _z2 hold the last two w values, not inputs or outputs, so this path must not be
       // mixed with FilterDirectForm1 on one instance.
       _z2 = _z1;
       _z1 = w;
 
-      return _y;
+      return output;
     }
 
     // Filtered(n)= B0/A0*Sample(n) + B1/A0*Sample(n-1) + B2/A0*Sample(n-2) - A1/A0*Filtered(n-1) - A2/A0*Filtered(n-2)
@@ -54,28 +54,28 @@ namespace Calsaria.Support.Maths
     public double [ ] Filter ( params double [ ] y )
     {
       var length = y.Count ( );
-      var _y = new double [length];
+      var output = new double [length];
 
       for ( int i = 0; i < length; i++ )
       {
         // Samples run in order through the shared state, so one call continues from the state left
         // by earlier calls.
-        _y [i] = Filter ( y [i] );
+        output [i] = Filter ( y [i] );
       }
 
-      return _y;
+      return output;
     }
     public float [ ] Filter ( params float [ ] y )
     {
       var length = y.Count ( );
-      var _y = new float [length];
+      var output = new float [length];
 
       for ( int i = 0; i < length; i++ )
       {
-        _y [i] = Filter ( y [i] );
+        output [i] = Filter ( y [i] );
       }
 
-      return _y;
+      return output;
     }
     public float Filter ( float y )
     {

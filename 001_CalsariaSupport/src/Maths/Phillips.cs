@@ -306,9 +306,9 @@ namespace Calsaria.Support.Maths
       // An empty or null method reuses the plane already stored in the figure.
       if (!String.IsNullOrEmpty(strCantMethod))
       {
-        int iAreaNr = objTargetFigure.GetAreaIndexWithMaxPoints;
-        int iAreaID = objTargetFigure.Areas[iAreaNr].AreaNr;
-        int nP = objTargetFigure.Areas[iAreaNr].NrPoints;
+        int iAreaIndex = objTargetFigure.GetAreaIndexWithMaxPoints;
+        int iAreaID = objTargetFigure.Areas[iAreaIndex].AreaNr;
+        int nP = objTargetFigure.Areas[iAreaIndex].NrPoints;
 
         if (strCantMethod == "EndPoint")
         {
@@ -318,7 +318,7 @@ namespace Calsaria.Support.Maths
           CInterfacePoint objP1;
           CInterfacePoint objP2;
           CInterfacePoint objP3;
-          if (objTargetFigure.GetCornerPoints(objTargetFigure.Areas[iAreaNr], out objP1, out objP2, out objP3))
+          if (objTargetFigure.GetCornerPoints(objTargetFigure.Areas[iAreaIndex], out objP1, out objP2, out objP3))
           {
             CVector objVP1 = new CVector(objP1.X, objP1.Y, objP1.Height);
             CVector objVP2 = new CVector(objP2.X, objP2.Y, objP2.Height);

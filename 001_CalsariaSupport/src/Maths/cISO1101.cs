@@ -306,13 +306,13 @@ namespace Calsaria.Support.Maths
                         coordsRolledY[i] = v.Y;
                     }
 
-                    CISO1101 isoCircle = new CISO1101(coordsRolledX, pZ, m_nXYZSize, 0.0, 0.0);
+                    CISO1101 isoLine = new CISO1101(coordsRolledX, pZ, m_nXYZSize, 0.0, 0.0);
 
                     // Maps the 2D line back into the plane form z = a + b·y + c·x. The offset term
                     // re-applies the shift by the first point along the rolled direction.
-                    m_dISO1101Coeff[0] = isoCircle.Get_Coeff_a() - (isoCircle.Get_Coeff_b() * (Math.Cos(rollAngle) * pX[0] + Math.Sin(rollAngle) * pY[0]));
-                    m_dISO1101Coeff[1] = Math.Sin(rollAngle) * isoCircle.Get_Coeff_b();
-                    m_dISO1101Coeff[2] = -Math.Cos(rollAngle) * isoCircle.Get_Coeff_b();
+                    m_dISO1101Coeff[0] = isoLine.Get_Coeff_a() - (isoLine.Get_Coeff_b() * (Math.Cos(rollAngle) * pX[0] + Math.Sin(rollAngle) * pY[0]));
+                    m_dISO1101Coeff[1] = Math.Sin(rollAngle) * isoLine.Get_Coeff_b();
+                    m_dISO1101Coeff[2] = -Math.Cos(rollAngle) * isoLine.Get_Coeff_b();
 
                     m_dISO1101_PhiX = Math.Atan(m_dISO1101Coeff[1]);
                     m_dISO1101_PhiY = Math.Atan(m_dISO1101Coeff[2]);
