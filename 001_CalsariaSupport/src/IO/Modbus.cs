@@ -340,14 +340,14 @@ namespace Calsaria.Support.IO
                 case FrameFormat.RTU:
                     // The count is sent as a 16-bit word even though the parameter is a byte, so
                     // at most 255 registers can be requested.
-                    SendRtuMessage(_deviceAddress, 0x03, new ushort[] { registerAddress, numberOfRegisters });
+                    SendRtuMessage(_deviceAddress, (byte)Function.ReadHoldingRegisters, new ushort[] { registerAddress, numberOfRegisters });
                     input = ReceiveRtuMessage();
                     // Register data starts after address, function and byte count, so at index 3
                     // in both framings.
                     offset = 3;
                     break;
                 case FrameFormat.ASCII:
-                    SendAsciiMessage(_deviceAddress, 0x03, new ushort[] { registerAddress, numberOfRegisters });
+                    SendAsciiMessage(_deviceAddress, (byte)Function.ReadHoldingRegisters, new ushort[] { registerAddress, numberOfRegisters });
                     input = ReceiveAsciiMessage();
                     offset = 3;
                     break;
