@@ -35,7 +35,7 @@ namespace Calsaria.Support.IO
 				if(index >= _FullSize) throw new IndexOutOfRangeException();
 
 				byte temp;
-				fixed(byte* ptr = &_bytes.FixedElementField) 
+				fixed(byte* ptr = _bytes) 
 				{
 					temp = *(ptr+index);
 				}
@@ -45,7 +45,7 @@ namespace Calsaria.Support.IO
 			{ 
 				if (index >= _FullSize) throw new IndexOutOfRangeException();
 				
-				fixed (byte* ptr = &_bytes.FixedElementField)
+				fixed (byte* ptr = _bytes)
 				{
 					*(ptr + index) = value;
 				}
@@ -240,19 +240,8 @@ namespace Calsaria.Support.IO
 
 		#region Memory Struktur
 
-		/// <summary>
-		/// Only one field is declared; Size reserves the whole 4096 bytes that the indexer reaches
-		/// through a pointer.
-		/// </summary>
-		[StructLayout(LayoutKind.Sequential, Size = 4096)]
-		[System.Runtime.CompilerServices.UnsafeValueType]
-		unsafe public struct EepromBuffer
-		{
-			public byte FixedElementField;
-		}
-
 		[FieldOffset(0)]
-		internal EepromBuffer _bytes;
+		internal unsafe fixed byte _bytes[_FullSize];
 
 
 		/// <summary>
