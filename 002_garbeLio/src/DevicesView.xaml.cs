@@ -49,7 +49,7 @@ namespace garbeLio
 
             pnlSearchingPending.Visibility = Visibility.Hidden;
             trvDevices.IsEnabled = true;
-            btnFirmwyreUpdate.IsEnabled = false;
+            btnFirmwareUpdate.IsEnabled = false;
             btnSetNewAddress.IsEnabled = false;
 
             pnlPushInfo.Visibility = Visibility.Collapsed;
@@ -229,7 +229,7 @@ namespace garbeLio
             GuiFunctions?.SamplingView();
         }
 
-        private void BtnFirmwyreUpdate_Click(object sender, RoutedEventArgs e)
+        private void BtnFirmwareUpdate_Click(object sender, RoutedEventArgs e)
         {
             if (SelectedDevice != null)
             {
@@ -253,7 +253,7 @@ namespace garbeLio
             if (SelectedDevice == null)
             {
                 _availableFirmwareForDevice = null;
-                btnFirmwyreUpdate.IsEnabled = false;
+                btnFirmwareUpdate.IsEnabled = false;
                 return;
             }
 
@@ -301,7 +301,7 @@ namespace garbeLio
                 if (_availableFirmwareForDevice.Count > 0)
                 {
                     CWyBusFirmware highestVersion = _availableFirmwareForDevice[0];
-                    btnFirmwyreUpdate.IsEnabled = true;
+                    btnFirmwareUpdate.IsEnabled = true;
 
                     if (highestVersion.Version.IsNewerThan(SelectedDevice.Firmware, showAlphaVersions))
                     {
@@ -344,7 +344,7 @@ namespace garbeLio
             // Reset the selection and both buttons first, so a non-device node leaves nothing
             // enabled.
             SelectedDevice = null;
-            btnFirmwyreUpdate.IsEnabled = false;
+            btnFirmwareUpdate.IsEnabled = false;
             btnSetNewAddress.IsEnabled = false;
 
             if (e.NewValue is DeviceNode node)
