@@ -69,7 +69,7 @@ namespace garbeLio
                 {
                     SetPushInfo(text);
                 });
-                return; ;
+                return;
             }
 
             pnlPushInfo.Visibility = Visibility.Visible;
@@ -90,7 +90,7 @@ namespace garbeLio
                 {
                     updateDevices();
                 });
-                return; ;
+                return;
             }
 
             updateDevices();
@@ -150,7 +150,7 @@ namespace garbeLio
             if (intPercentage >= 0)
             {
                 prgProgress.IsIndeterminate = false;
-                prgProgress.Value = (double)intPercentage;
+                prgProgress.Value = intPercentage;
                 prgProgress.Foreground = System.Windows.Media.Brushes.Green;
                 if (prgProgressDetail.Text != "")
                 {
@@ -162,14 +162,14 @@ namespace garbeLio
                 // Negative progress values report the Bluetooth module update; adding 200 maps
                 // them back to a percentage, e.g. -150 gives 50 %, and anything above -100 is
                 // capped at 100.
-                int progess = intPercentage +200;
-                if (progess > 100)
+                int progress = intPercentage +200;
+                if (progress > 100)
                 {
-                    progess = 100;
+                    progress = 100;
                 }
                 prgProgress.IsIndeterminate = true;
                 prgProgress.Foreground = System.Windows.Media.Brushes.Orange;
-                prgProgressDetail.Text = "Do not interrupt! Updating Bluetooth module ... " + (progess).ToString() + " %";
+                prgProgressDetail.Text = "Do not interrupt! Updating Bluetooth module ... " + progress.ToString() + " %";
             }
         }
 
