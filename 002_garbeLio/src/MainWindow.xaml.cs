@@ -796,12 +796,12 @@ namespace garbeLio
                     break;
                 case EState.AskAddKnownDevices:
                     {
-                        var pageAskAddNown = new askAddKnown(_knownDevices);
-                        SetWizardView(pageAskAddNown
+                        var pageAskAddKnown = new askAddKnown(_knownDevices);
+                        SetWizardView(pageAskAddKnown
                             , "Adding known devices?"
                             , delegate ()
                             {
-                                _knownDevices = pageAskAddNown.SelectedDevices;
+                                _knownDevices = pageAskAddKnown.SelectedDevices;
                                 SetState(EState.Init);
                             }
                             , null
@@ -1064,24 +1064,24 @@ namespace garbeLio
         {
             if (_pageBusy != null)
             {
-                bool isPowerCycloForFwUpdateNedded = false;
+                bool isPowerCycleForFwUpdateNeeded = false;
                 if (_pageDevices.SelectedDevice != null)
                 {
-                    isPowerCycloForFwUpdateNedded =
+                    isPowerCycleForFwUpdateNeeded =
                         (_pageDevices.SelectedDevice.ChannelType == WyBusChannelType.CHANNEL_TYPE_2PRESSURE)
                         || (_pageDevices.SelectedDevice.ChannelType == WyBusChannelType.CHANNEL_TYPE_3DIFF)
                         || (_pageDevices.SelectedDevice.ChannelType == WyBusChannelType.CHANNEL_TYPE_3PRESSURE);
                 }
                 // For the pressure channel types, progress of 5 or less means the device has to be
                 // power cycled before the update can continue.
-                if (progress <= 5 && isPowerCycloForFwUpdateNedded)
+                if (progress <= 5 && isPowerCycleForFwUpdateNeeded)
                 {
                     _pageBusy.ShowDevicePowerCycle = true;
                     _pageBusy.setProgressText("Power off device and reconnect again");
                 }
                 else
                 {
-                    if (isPowerCycloForFwUpdateNedded)
+                    if (isPowerCycleForFwUpdateNeeded)
                     {
                         _pageBusy.setProgressText("- Do NOT disconnect the device" + Environment.NewLine
                         + "- Do NOT turn off the device" + Environment.NewLine

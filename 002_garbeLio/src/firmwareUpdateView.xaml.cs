@@ -96,8 +96,8 @@ namespace garbeLio
 
                 // If the selected version is not in the list, FindIndex returns -1, which leaves
                 // the combo box with no selection.
-                int selectednidex = _availableFirmware.FindIndex(p => p.VersionString == _selectedFirmware.VersionString);
-                cmbVersion.SelectedIndex= selectednidex;
+                int selectedIndex = _availableFirmware.FindIndex(p => p.VersionString == _selectedFirmware.VersionString);
+                cmbVersion.SelectedIndex= selectedIndex;
             }
             else
             {
