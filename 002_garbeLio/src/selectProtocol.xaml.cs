@@ -161,12 +161,12 @@ namespace garbeLio
                 // regardless of the checkboxes.
                 if (itf.PortType == WyBusSerialPortType.ILON)
                 {
-                    ranges.Add(new ScanRange((byte)0, (byte)0, WyBusProtocolType.IlonArchiveProtocol, new string[] { itf.URL }));
-                    ranges.Add(new ScanRange((byte)0, (byte)0, WyBusProtocolType.IlonLiveProtocol, new string[] { itf.URL }));
+                    ranges.Add(new ScanRange(0, 0, WyBusProtocolType.IlonArchiveProtocol, new string[] { itf.URL }));
+                    ranges.Add(new ScanRange(0, 0, WyBusProtocolType.IlonLiveProtocol, new string[] { itf.URL }));
                 }
                 if (itf.PortType == WyBusSerialPortType.ILEC_COM)
                 {
-                    ranges.Add(new ScanRange((Byte)0, (Byte)0, WyBusProtocolType.IlecProtocol, new string[] { itf.URL }));
+                    ranges.Add(new ScanRange(0, 0, WyBusProtocolType.IlecProtocol, new string[] { itf.URL }));
                 }
             }            
 
