@@ -14,12 +14,12 @@ namespace garbeLio
     /// </summary>
     class SelectedUnit
     {
-        public EDisplayUnit Tp { get; set; }
+        public EDisplayUnit DisplayUnit { get; set; }
         public String Name { get; set; }
 
-        public SelectedUnit(EDisplayUnit tp, String name)
+        public SelectedUnit(EDisplayUnit displayUnit, String name)
         {
-            Tp = tp;
+            DisplayUnit = displayUnit;
             Name = name;
         }
     }
@@ -72,7 +72,7 @@ namespace garbeLio
             cmbUnit.ItemsSource = units;
             // Only an exact single match is selected; otherwise the combo starts empty while the
             // stored unit still drives the display.
-            List<SelectedUnit> selected = units.Where((SelectedUnit d) => { return d.Tp == _selectedUnit; }).ToList();
+            List<SelectedUnit> selected = units.Where((SelectedUnit d) => { return d.DisplayUnit == _selectedUnit; }).ToList();
             if (selected.Count == 1)
                 cmbUnit.SelectedIndex = units.IndexOf(selected[0]);
 
@@ -175,10 +175,10 @@ namespace garbeLio
             SelectedUnit unit = (SelectedUnit)cmbUnit.SelectedItem;
             if (unit != null)
             {
-                _selectedUnit = unit.Tp;
+                _selectedUnit = unit.DisplayUnit;
                 // Stored as int because the setting holds the enum's numeric value, read back by a
                 // cast in the constructor.
-                Properties.Settings.Default["unit"] = (int)unit.Tp;
+                Properties.Settings.Default["unit"] = (int)unit.DisplayUnit;
                 Properties.Settings.Default.Save();
             }
         }
