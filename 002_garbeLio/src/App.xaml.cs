@@ -37,9 +37,9 @@ namespace garbeLio
                 }
 
             }
-            catch (Exception Message)
+            catch (Exception ex)
             {
-                MessageBox.Show(Message.Message);
+                MessageBox.Show(ex.Message);
                 Shutdown();
             }
             finally
