@@ -22,7 +22,7 @@ namespace garbeLio
         /// defaults.
         /// </summary>
         protected Dictionary<EDisplayUnit, int> _stepSize = new Dictionary<EDisplayUnit, int>();
-        protected Dictionary<EDisplayUnit, UnitFormatSettings> _fs = new Dictionary<EDisplayUnit, UnitFormatSettings>();
+        protected Dictionary<EDisplayUnit, UnitFormatSettings> _formatSettings = new Dictionary<EDisplayUnit, UnitFormatSettings>();
 
         /// <summary>
         /// Constructor
@@ -73,7 +73,7 @@ namespace garbeLio
                 _stepSize[EDisplayUnit.deg] = 5;
                 _stepSize[EDisplayUnit.mRad] = 2;
 
-                _fs[EDisplayUnit.mRad] = new UnitFormatSettings(1, 2);
+                _formatSettings[EDisplayUnit.mRad] = new UnitFormatSettings(1, 2);
             }
         }
 
@@ -218,9 +218,9 @@ namespace garbeLio
                 tmpAngle.StepSize = _stepSize[unit];
             }
 
-            if (_fs.ContainsKey(unit))
+            if (_formatSettings.ContainsKey(unit))
             {
-                tmpAngle.UnitFormatSettings = _fs[unit];
+                tmpAngle.UnitFormatSettings = _formatSettings[unit];
             }
 
             // The sign is drawn by the view, so the formatted text never carries one.
