@@ -99,19 +99,19 @@ namespace garbeLio
             _applicationVersion = fv.FileVersion;
             Title = _applicationName + "  " + _applicationVersion;
 
-            string _sPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+            string sAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
                 + @"\" + fv.CompanyName + @"\" + fv.ProductName;
-            string _sConfigDir = _sPath + @"\config\";
+            string sConfigDir = sAppDataPath + @"\config\";
 
             // The stored file name starts with a backslash, so the result is a path under the
             // common application data folder.
-            _firmwareArchivePathUpdated = _sPath + _firmwareArchivePathUpdated;
+            _firmwareArchivePathUpdated = sAppDataPath + _firmwareArchivePathUpdated;
 
             try
             {
-                Directory.CreateDirectory(_sConfigDir);
+                Directory.CreateDirectory(sConfigDir);
                 // An empty ini path is what the bus gets when the config folder cannot be created.
-                _strIniFile = _sConfigDir + @"wyBus.ini";
+                _strIniFile = sConfigDir + @"wyBus.ini";
             }
             catch (Exception e)
             {
@@ -119,12 +119,12 @@ namespace garbeLio
                 Console.WriteLine("ERROR: Create config directory failed. {0}", e.Message);
             }
 
-            string _sPathLocalDOC = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)
+            string sLogDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)
                 + @"\" + fv.CompanyName + @"\" + fv.ProductName + @"\log\";
             try
             {
-                _strWyBusLogFile = _sPathLocalDOC + @"wyBus_garbeLio.log";
-                Directory.CreateDirectory(_sPathLocalDOC);
+                _strWyBusLogFile = sLogDir + @"wyBus_garbeLio.log";
+                Directory.CreateDirectory(sLogDir);
             }
             catch (Exception e)
             {
