@@ -196,11 +196,11 @@ namespace garbeLio
             // values for several sub-devices. Only the measuring channels take the reading.
             if (_firstDev.SerialNumber == device.SerialNumber)
             {
-                foreach (var v in Channels)
+                foreach (var channel in Channels)
                 {
-                    if (v.SubDevicePostfix == device.SubDevicePostfix && (v is DeviceChannelAngle || v is DeviceChannelCurrent))
+                    if (channel.SubDevicePostfix == device.SubDevicePostfix && (channel is DeviceChannelAngle || channel is DeviceChannelCurrent))
                     {
-                        v.UpdateValue(value);
+                        channel.UpdateValue(value);
                     }
                 }
             }
