@@ -49,7 +49,7 @@ namespace garbeLio
 
             pnlSearchingPending.Visibility = Visibility.Hidden;
             trvDevices.IsEnabled = true;
-            btnFirmwyreUpdate.IsEnabled = false;
+            btnFirmwareUpdate.IsEnabled = false;
             btnSetNewAddress.IsEnabled = false;
 
             pnlPushInfo.Visibility = Visibility.Collapsed;
@@ -69,7 +69,7 @@ namespace garbeLio
                 {
                     SetPushInfo(text);
                 });
-                return; ;
+                return;
             }
 
             pnlPushInfo.Visibility = Visibility.Visible;
@@ -90,7 +90,7 @@ namespace garbeLio
                 {
                     updateDevices();
                 });
-                return; ;
+                return;
             }
 
             updateDevices();
@@ -150,7 +150,7 @@ namespace garbeLio
             if (intPercentage >= 0)
             {
                 prgProgress.IsIndeterminate = false;
-                prgProgress.Value = (double)intPercentage;
+                prgProgress.Value = intPercentage;
                 prgProgress.Foreground = System.Windows.Media.Brushes.Green;
                 if (prgProgressDetail.Text != "")
                 {
@@ -162,14 +162,14 @@ namespace garbeLio
                 // Negative progress values report the Bluetooth module update; adding 200 maps
                 // them back to a percentage, e.g. -150 gives 50 %, and anything above -100 is
                 // capped at 100.
-                int progess = intPercentage +200;
-                if (progess > 100)
+                int progress = intPercentage +200;
+                if (progress > 100)
                 {
-                    progess = 100;
+                    progress = 100;
                 }
                 prgProgress.IsIndeterminate = true;
                 prgProgress.Foreground = System.Windows.Media.Brushes.Orange;
-                prgProgressDetail.Text = "Do not interrupt! Updating Bluetooth module ... " + (progess).ToString() + " %";
+                prgProgressDetail.Text = "Do not interrupt! Updating Bluetooth module ... " + progress.ToString() + " %";
             }
         }
 
@@ -229,7 +229,7 @@ namespace garbeLio
             GuiFunctions?.SamplingView();
         }
 
-        private void BtnFirmwyreUpdate_Click(object sender, RoutedEventArgs e)
+        private void BtnFirmwareUpdate_Click(object sender, RoutedEventArgs e)
         {
             if (SelectedDevice != null)
             {
@@ -253,7 +253,7 @@ namespace garbeLio
             if (SelectedDevice == null)
             {
                 _availableFirmwareForDevice = null;
-                btnFirmwyreUpdate.IsEnabled = false;
+                btnFirmwareUpdate.IsEnabled = false;
                 return;
             }
 
@@ -301,7 +301,7 @@ namespace garbeLio
                 if (_availableFirmwareForDevice.Count > 0)
                 {
                     CWyBusFirmware highestVersion = _availableFirmwareForDevice[0];
-                    btnFirmwyreUpdate.IsEnabled = true;
+                    btnFirmwareUpdate.IsEnabled = true;
 
                     if (highestVersion.Version.IsNewerThan(SelectedDevice.Firmware, showAlphaVersions))
                     {
@@ -344,7 +344,7 @@ namespace garbeLio
             // Reset the selection and both buttons first, so a non-device node leaves nothing
             // enabled.
             SelectedDevice = null;
-            btnFirmwyreUpdate.IsEnabled = false;
+            btnFirmwareUpdate.IsEnabled = false;
             btnSetNewAddress.IsEnabled = false;
 
             if (e.NewValue is DeviceNode node)
