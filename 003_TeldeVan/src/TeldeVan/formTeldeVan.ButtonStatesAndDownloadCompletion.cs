@@ -243,7 +243,7 @@ namespace TeldeVan {
         }
 
         private void ShowCalsariaELEMENTS() {
-            Properties.Settings.Default.LastGroup = 10;
+            Properties.Settings.Default.LastGroup = (int)ProgramTabs.calsariaELEMENTS;
             Properties.Settings.Default.Save();
 
             SetVisibleCalsariaSPECModule(btnLines_E, true);
@@ -264,7 +264,7 @@ namespace TeldeVan {
         }
 
         private void ShowCalsariaPROFESSIONAL() {
-            Properties.Settings.Default.LastGroup = 11;
+            Properties.Settings.Default.LastGroup = (int)ProgramTabs.calsariaPROFESSIONAL;
             Properties.Settings.Default.Save();
 
             SetVisibleCalsariaSPECModule(btnLines_P, true);
@@ -285,7 +285,7 @@ namespace TeldeVan {
         }
 
         private void ShowCalsariaSPEC() {
-            Properties.Settings.Default.LastGroup = 12;
+            Properties.Settings.Default.LastGroup = (int)ProgramTabs.calsariaSPEC;
             Properties.Settings.Default.Save();
 
             SetVisibleCalsariaSPECModule(btnLines, true);
@@ -328,7 +328,7 @@ namespace TeldeVan {
         }
 
         private void SWToolsSelected() {
-            Properties.Settings.Default.LastGroup = 40;
+            Properties.Settings.Default.LastGroup = (int)ProgramTabs.calsariaSDK;
             Properties.Settings.Default.Save();
         }
 

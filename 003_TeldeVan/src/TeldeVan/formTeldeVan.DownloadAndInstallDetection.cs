@@ -380,8 +380,8 @@ namespace TeldeVan
         
         private void InterfaceSelected()
         {
-            // 30 is the value that FocusGroup maps back to the INSERT tab on the next start.
-            TeldeVan.Properties.Settings.Default.LastGroup = 30;
+            // FocusGroup maps this value back to the INSERT tab on the next start.
+            TeldeVan.Properties.Settings.Default.LastGroup = (int)formTeldeVan.ProgramTabs.calsariaINSERT;
             TeldeVan.Properties.Settings.Default.Save();
             this.CheckLicenseCalsariaINSERT();
             base.ActiveControl = this.btnCalsariaINSERTStart;
@@ -784,9 +784,8 @@ namespace TeldeVan
 
         private void MonitoringSelected(bool _bCalsariaChart = false, bool _bCalsariaPlot = false)
         {
-            // Saves the group code: 21 is PLOT, 20 is CHART, anything else is 22 (DYNAM). PLOT
-            // wins when both flags are set.
-            TeldeVan.Properties.Settings.Default.LastGroup = (_bCalsariaPlot ? 21 : (_bCalsariaChart ? 20 : 22));
+            // Saves the group: PLOT wins when both flags are set, and with neither it is DYNAM.
+            TeldeVan.Properties.Settings.Default.LastGroup = (int)(_bCalsariaPlot ? formTeldeVan.ProgramTabs.calsariaPLOT : (_bCalsariaChart ? formTeldeVan.ProgramTabs.calsariaCHART : formTeldeVan.ProgramTabs.calsariaDYNAM));
             TeldeVan.Properties.Settings.Default.Save();
             this.CheckLicenseCalsariaDYNAM();
             if (_bCalsariaChart)
