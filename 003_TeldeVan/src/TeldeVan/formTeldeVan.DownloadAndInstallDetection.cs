@@ -404,7 +404,7 @@ namespace TeldeVan
         /// Opens the download of the new TeldeVan version, which the refused-download message
         /// points users to, with the shell.
         /// </summary>
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void teldeVan3Link_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {

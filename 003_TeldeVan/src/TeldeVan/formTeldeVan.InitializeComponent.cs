@@ -1602,7 +1602,7 @@ namespace TeldeVan
             resources.ApplyResources(this.teldeVan3Link, "teldeVan3Link");
             this.teldeVan3Link.Name = "teldeVan3Link";
             this.teldeVan3Link.TabStop = true;
-            this.teldeVan3Link.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.teldeVan3Link.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.teldeVan3Link_LinkClicked);
             // 
             // label1
             // 
