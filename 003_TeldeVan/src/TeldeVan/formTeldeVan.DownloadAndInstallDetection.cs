@@ -60,10 +60,10 @@ namespace TeldeVan
                     Thread.Sleep(100);
                 }
                 Directory.CreateDirectory(folderPath);
-                string file2 = folderPath + this.sDownloadName;
+                string filePath = folderPath + this.sDownloadName;
                 // Creates an empty file at the target path and closes the handle at once, so the
                 // handle is not still open when the download writes to that path.
-                File.Create(file2).Dispose();
+                File.Create(filePath).Dispose();
                 ServicePointManager.Expect100Continue = true;
                 // Bypassing the cache on both the request policy and the header makes sure a fresh
                 // installer is fetched instead of a stored copy.
@@ -74,7 +74,7 @@ namespace TeldeVan
                 this.lblDownloadTeldeVan.Visible = false;
                 // All bars start again from zero, since the progress handler below writes to every
                 // bar and not just to the visible ones.
-                int value = this.progressDownload.Value = this.progressBarDownloadCalsariaSPEC.Value = this.progressBarDownloadCalsariaSPEC_E.Value = this.progressBarDownloadCalsariaSPEC_P.Value = this.progressBarDownloadCalsariaCHART.Value = this.progressBarDownloadCalsariaDYNAM.Value = this.progressBarDownloadCalsariaPLOT.Value = this.progressBarDownloadCalsariaINSERT.Value = this.progressBarDownloadConfigurator.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadZEROTRONIC.Value = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = 0;
+                this.progressDownload.Value = this.progressBarDownloadCalsariaSPEC.Value = this.progressBarDownloadCalsariaSPEC_E.Value = this.progressBarDownloadCalsariaSPEC_P.Value = this.progressBarDownloadCalsariaCHART.Value = this.progressBarDownloadCalsariaDYNAM.Value = this.progressBarDownloadCalsariaPLOT.Value = this.progressBarDownloadCalsariaINSERT.Value = this.progressBarDownloadConfigurator.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadZEROTRONIC.Value = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = 0;
                 // The URL is compared with each configured setting to choose which bars to show; a
                 // URL that matches none of them shows no bar, but the download still runs.
                 if (_sUrl == TeldeVan.Properties.Settings.Default.TeldeVan)
@@ -129,27 +129,27 @@ namespace TeldeVan
                 // because every copy writes the same value to every bar.
                 this.wc.DownloadProgressChanged += delegate (object s, DownloadProgressChangedEventArgs e)
                 {
-                    // One percentage is copied down the chain into every bar; the hidden bars are
+                    // One percentage is written into every bar; the hidden bars are
                     // updated too, which is harmless.
-                    int num = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = e.ProgressPercentage;
-                    int value2 = this.progressBarDownloadZEROTRONIC.Value = num;
-                    int value3 = this.progressBarDownloadLEDCorssConfig.Value = value2;
-                    int value4 = this.progressBarDownloadLEDCorssConfig.Value = value3;
-                    int value5 = this.progressBarDownloadConfigurator.Value = value4;
-                    int value6 = this.progressBarDownloadCalsariaINSERT.Value = value5;
-                    int value7 = this.progressBarDownloadCalsariaPLOT.Value = value6;
-                    int value8 = this.progressBarDownloadCalsariaDYNAM.Value = value7;
-                    int value9 = this.progressBarDownloadCalsariaCHART.Value = value8;
-                    int value10 = this.progressBarDownloadCalsariaSPEC_P.Value = value9;
-                    int value11 = this.progressBarDownloadCalsariaSPEC_E.Value = value10;
-                    int value12 = this.progressBarDownloadCalsariaSPEC.Value = value11;
-                    int value13 = this.progressDownload.Value = value12;
+                    int percent = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = e.ProgressPercentage;
+                    this.progressBarDownloadZEROTRONIC.Value = percent;
+                    this.progressBarDownloadLEDCorssConfig.Value = percent;
+                    this.progressBarDownloadLEDCorssConfig.Value = percent;
+                    this.progressBarDownloadConfigurator.Value = percent;
+                    this.progressBarDownloadCalsariaINSERT.Value = percent;
+                    this.progressBarDownloadCalsariaPLOT.Value = percent;
+                    this.progressBarDownloadCalsariaDYNAM.Value = percent;
+                    this.progressBarDownloadCalsariaCHART.Value = percent;
+                    this.progressBarDownloadCalsariaSPEC_P.Value = percent;
+                    this.progressBarDownloadCalsariaSPEC_E.Value = percent;
+                    this.progressBarDownloadCalsariaSPEC.Value = percent;
+                    this.progressDownload.Value = percent;
                 };
                 // Removing the handler before adding it keeps exactly one completion handler
                 // attached, however many downloads have been started.
                 this.wc.DownloadFileCompleted -= new AsyncCompletedEventHandler(this.Wc_DownloadFileCompleted);
                 this.wc.DownloadFileCompleted += new AsyncCompletedEventHandler(this.Wc_DownloadFileCompleted);
-                this.wc.DownloadFileAsync(new Uri(_sUrl), file2);
+                this.wc.DownloadFileAsync(new Uri(_sUrl), filePath);
             }
             catch (Exception ex)
             {
