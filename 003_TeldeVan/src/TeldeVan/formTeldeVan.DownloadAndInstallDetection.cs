@@ -464,21 +464,21 @@ namespace TeldeVan
             this.btnCancelDownload.Text = Translations.sCancelDownload;
 
             string text2;
-            string[] array = Application.ProductVersion.Split(new char[]
+            string[] ownVersionParts = Application.ProductVersion.Split(new char[]
             {
                 '.'
             });
             string info = TeldeVan.Properties.Settings.Default.TeldeVanVersionInfo;
-            string text3 = this.SearchVersion(info, "Software teldeVan", "Version");
-            if (text3 != null)
+            string latestVersion = this.SearchVersion(info, "Software teldeVan", "Version");
+            if (latestVersion != null)
             {
-                string[] array2 = text3.Split(new char[]
+                string[] latestVersionParts = latestVersion.Split(new char[]
                 {
                     '.'
                 });
-                for (int i = 0; i < Math.Min(array.Length, array2.Length); i++)
+                for (int i = 0; i < Math.Min(ownVersionParts.Length, latestVersionParts.Length); i++)
                 {
-                    if (Convert.ToInt32(array[i]) < Convert.ToInt32(array2[i]))
+                    if (Convert.ToInt32(ownVersionParts[i]) < Convert.ToInt32(latestVersionParts[i]))
                     {
                         this.lblNewVersion.Visible = true;
                         this.lblDownloadTeldeVan.Visible = true;
@@ -486,15 +486,15 @@ namespace TeldeVan
                         // current UI is German.
                         if (this.btnLanguage.Text == "En")
                         {
-                            this.lblNewVersion.Text = "Neue Version: " + text3 + " verfügbar!";
+                            this.lblNewVersion.Text = "Neue Version: " + latestVersion + " verfügbar!";
                             this.lblDownloadTeldeVan.Text = "Hier klicken zum herunterladen";
                             break;
                         }
-                        this.lblNewVersion.Text = "New version: " + text3 + " available!";
+                        this.lblNewVersion.Text = "New version: " + latestVersion + " available!";
                         this.lblDownloadTeldeVan.Text = "Click here to download";
                         break;
                     }
-                    else if (Convert.ToInt32(array[i]) > Convert.ToInt32(array2[i]))
+                    else if (Convert.ToInt32(ownVersionParts[i]) > Convert.ToInt32(latestVersionParts[i]))
                     {
                         break;
                     }
@@ -584,23 +584,20 @@ namespace TeldeVan
                     fileName = this.sCalsariaSPECPath + this.sCalsariaSPECName;
                 }
 
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
                     // Some file version strings use ", " as the separator; it is turned into dots
                     // so it matches the dotted form.
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaSPECInstalled_E;
-                    obj.Text = obj.Text + "\r\n" + text6;
-                    Button obj2 = this.btnCalsariaSPECInstalled_P;
-                    obj2.Text = obj2.Text + "\r\n" + text6;
-                    Button obj3 = this.btnCalsariaSPECInstalled;
-                    obj3.Text = obj3.Text + "\r\n" + text6;
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaSPECInstalled_E.Text = this.btnCalsariaSPECInstalled_E.Text + "\r\n" + fileVersion;
+                    this.btnCalsariaSPECInstalled_P.Text = this.btnCalsariaSPECInstalled_P.Text + "\r\n" + fileVersion;
+                    this.btnCalsariaSPECInstalled.Text = this.btnCalsariaSPECInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             this.bCalsariaDYNAMInstalled = false;
@@ -651,20 +648,18 @@ namespace TeldeVan
                 }
                 string fileName = this.sCalsariaDYNAMPath ?? "";
 
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaDYNAMInstalled;
-                    obj.Text = obj.Text + "\r\n" + text6;
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaDYNAMInstalled.Text = this.btnCalsariaDYNAMInstalled.Text + "\r\n" + fileVersion;
 
-                    Button obj2 = this.btnCalsariaCHARTInstalled;
-                    obj2.Text = obj2.Text + "\r\n" + text6;
+                    this.btnCalsariaCHARTInstalled.Text = this.btnCalsariaCHARTInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             this.bCalsariaPLOTInstalled = false;
@@ -682,17 +677,16 @@ namespace TeldeVan
                 // from the host exe.
                 string path = Path.Combine(sCalsariaPLOTPath, "application", "calsariaPLOT.dll");
 
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(path).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(path).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaPLOTInstalled;
-                    obj.Text = obj.Text + "\r\n" + text6;
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaPLOTInstalled.Text = this.btnCalsariaPLOTInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             this.sCalsariaINSERTName = "Wynsert.exe";
@@ -763,17 +757,16 @@ namespace TeldeVan
                 {
                     fileName = this.sCalsariaINSERTPath + this.sCalsariaINSERTName;
                 }
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaINSERTInstalled;
-                    obj.Text = obj.Text + "\r\n" + text6;                    
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaINSERTInstalled.Text = this.btnCalsariaINSERTInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             // The internet and update check runs in the background so the form can load without
