@@ -29,8 +29,7 @@ namespace TeldeVan {
                     wc.Headers.Add("Cache-Control", "no-cache");
                     wc.Encoding = Encoding.UTF8;
 
-                    byte[] fileData = null;
-                    fileData = wc.DownloadData(_sUrl);
+                    byte[] fileData = wc.DownloadData(_sUrl);
                     sHTML = System.Text.Encoding.ASCII.GetString(fileData);
                 }
             } catch (Exception ex) {
@@ -42,22 +41,22 @@ namespace TeldeVan {
                     Response.Close();
             }
             if (sHTML != null) {
-                int x = sHTML.IndexOf(_sSearchWord1);
-                if (x > 0) {
-                    x = sHTML.IndexOf(_sSearchWord2, x);
-                    if (x > 0) {
-                        string c = sHTML.Substring(x, Math.Min(500, sHTML.Length - x));
-                        int x1 = int.MaxValue, x2 = int.MaxValue;
-                        Match match = Regex.Match(c, @"([0-9]+)\.([0-9]+)\.([0-9]+)\.([0-9]+)");
-                        Match match1 = Regex.Match(c, @"([0-9]+)\.([0-9]+)\.([0-9]+)");
-                        if (match.Captures.Count > 0)
-                            x1 = c.IndexOf(match.Value);
-                        if (match1.Captures.Count > 0)
-                            x2 = c.IndexOf(match1.Value);
-                        if (x1 < int.MaxValue && x1 <= x2) {
-                            sVersion = match.Value;
-                        } else if (x2 < int.MaxValue) {
-                            sVersion = match1.Value;
+                int nPos = sHTML.IndexOf(_sSearchWord1);
+                if (nPos > 0) {
+                    nPos = sHTML.IndexOf(_sSearchWord2, nPos);
+                    if (nPos > 0) {
+                        string sExcerpt = sHTML.Substring(nPos, Math.Min(500, sHTML.Length - nPos));
+                        int nPosFourParts = int.MaxValue, nPosThreeParts = int.MaxValue;
+                        Match matchFourParts = Regex.Match(sExcerpt, @"([0-9]+)\.([0-9]+)\.([0-9]+)\.([0-9]+)");
+                        Match matchThreeParts = Regex.Match(sExcerpt, @"([0-9]+)\.([0-9]+)\.([0-9]+)");
+                        if (matchFourParts.Captures.Count > 0)
+                            nPosFourParts = sExcerpt.IndexOf(matchFourParts.Value);
+                        if (matchThreeParts.Captures.Count > 0)
+                            nPosThreeParts = sExcerpt.IndexOf(matchThreeParts.Value);
+                        if (nPosFourParts < int.MaxValue && nPosFourParts <= nPosThreeParts) {
+                            sVersion = matchFourParts.Value;
+                        } else if (nPosThreeParts < int.MaxValue) {
+                            sVersion = matchThreeParts.Value;
                         }
                     }
                 }
