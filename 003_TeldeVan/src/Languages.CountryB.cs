@@ -1,7 +1,7 @@
 using static Translations;
 
 partial class Translations {
-    public enum Country4 {
+    public enum CountryB {
         Darussalam,
         Bulgaria,
         Bosnia,
@@ -12,23 +12,23 @@ partial class Translations {
 }
 
 static partial class Languages {
-    private static Languages4 lcl4 = new Languages4();
+    private static LanguagesB languagesB = new LanguagesB();
 
-    public static void ToLanguage4(this Translations.Country4 country) {
-        lcl4.setLanguage4(country);
+    public static void ToLanguage(this Translations.CountryB country) {
+        languagesB.setLanguage(country);
     }
 }
 
-partial class Languages4 {
+partial class LanguagesB {
     // Stores the culture of the country's language in the Culture setting; it applies at the next start.
-    public void setLanguage4(Translations.Country4 country) {
+    public void setLanguage(Translations.CountryB country) {
         string sCulture;
         switch (country) {
-            case Translations.Country4.Darussalam: sCulture = "ms"; break;
-            case Translations.Country4.Bulgaria: sCulture = "bg"; break;
-            case Translations.Country4.Bosnia: sCulture = "bs"; break;
-            case Translations.Country4.Belarus: sCulture = "be"; break;
-            case Translations.Country4.Botswana: sCulture = "en"; break;
+            case Translations.CountryB.Darussalam: sCulture = "ms"; break;
+            case Translations.CountryB.Bulgaria: sCulture = "bg"; break;
+            case Translations.CountryB.Bosnia: sCulture = "bs"; break;
+            case Translations.CountryB.Belarus: sCulture = "be"; break;
+            case Translations.CountryB.Botswana: sCulture = "en"; break;
             default: return;
         }
         TeldeVan.Properties.Settings.Default.Culture = sCulture;

@@ -1,6 +1,6 @@
 using static Translations;
 partial class Translations {
-   public enum Country6 {
+   public enum CountryC {
       Costa_Rica,
       Cote_d_Ivore,
       Croatia,
@@ -12,23 +12,23 @@ partial class Translations {
 }
 
 static partial class Languages { 
-   private static Languages6 lcl6 = new Languages6();
-   public static void ToLanguage6(this Translations.Country6 country) {
-      lcl6.setLanguage6(country);
+   private static LanguagesC languagesC = new LanguagesC();
+   public static void ToLanguage(this Translations.CountryC country) {
+      languagesC.setLanguage(country);
    }
 }
 
-partial class Languages6 { 
+partial class LanguagesC { 
    // Stores the culture of the country's language in the Culture setting; it applies at the next start.
-   public void setLanguage6(Translations.Country6 country) {
+   public void setLanguage(Translations.CountryC country) {
       string sCulture;
       switch (country) {
-         case Translations.Country6.Costa_Rica: sCulture = "es"; break;
-         case Translations.Country6.Cote_d_Ivore: sCulture = "fr"; break;
-         case Translations.Country6.Croatia: sCulture = "hr"; break;
-         case Translations.Country6.Cuba: sCulture = "es"; break;
-         case Translations.Country6.Cyprus: sCulture = "el"; break;
-         case Translations.Country6.Czech_Republic: sCulture = "cs"; break;
+         case Translations.CountryC.Costa_Rica: sCulture = "es"; break;
+         case Translations.CountryC.Cote_d_Ivore: sCulture = "fr"; break;
+         case Translations.CountryC.Croatia: sCulture = "hr"; break;
+         case Translations.CountryC.Cuba: sCulture = "es"; break;
+         case Translations.CountryC.Cyprus: sCulture = "el"; break;
+         case Translations.CountryC.Czech_Republic: sCulture = "cs"; break;
          default: return;
       }
       TeldeVan.Properties.Settings.Default.Culture = sCulture;

@@ -1,6 +1,6 @@
 using static Translations;
 partial class Translations {
-   public enum Country9 {
+   public enum CountryD {
       Denmark,
       Djibouti,
       Dominica,
@@ -10,21 +10,21 @@ partial class Translations {
 }
 
 static partial class Languages { 
-   private static Languages9 lcl9 = new Languages9();
-   public static void ToLanguage9(this Translations.Country9 country) {
-      lcl9.setLanguage9(country);
+   private static LanguagesD languagesD = new LanguagesD();
+   public static void ToLanguage(this Translations.CountryD country) {
+      languagesD.setLanguage(country);
    }
 }
 
-partial class Languages9 { 
+partial class LanguagesD { 
    // Stores the culture of the country's language in the Culture setting; it applies at the next start.
-   public void setLanguage9(Translations.Country9 country) {
+   public void setLanguage(Translations.CountryD country) {
       string sCulture;
       switch (country) {
-         case Translations.Country9.Denmark: sCulture = "da"; break;
-         case Translations.Country9.Djibouti: sCulture = "fr"; break;
-         case Translations.Country9.Dominica: sCulture = "en"; break;
-         case Translations.Country9.Domincan_Republic: sCulture = "es"; break;
+         case Translations.CountryD.Denmark: sCulture = "da"; break;
+         case Translations.CountryD.Djibouti: sCulture = "fr"; break;
+         case Translations.CountryD.Dominica: sCulture = "en"; break;
+         case Translations.CountryD.Domincan_Republic: sCulture = "es"; break;
          default: return;
       }
       TeldeVan.Properties.Settings.Default.Culture = sCulture;
