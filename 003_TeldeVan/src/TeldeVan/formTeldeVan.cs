@@ -36,7 +36,7 @@ namespace TeldeVan
         private String sVersionFirmwareLoader;
         private String sVersionCalsariaPLOT;
         private String sVersionLEDCrossConfig;
-        private String sVersionZEROMATCConfigurator;
+        private String sVersionZEROMATICConfigurator;
         private String sVersionZEROTRONICCommunicator;
         private String sVersionLabEXCELClino;
 
@@ -221,17 +221,17 @@ namespace TeldeVan
             if (Properties.Settings.Default.ZEROMATICConfigurator != null && Properties.Settings.Default.ZEROMATICConfigurator.Contains("http"))
             {
                 sPath = Properties.Settings.Default.ZEROMATICConfiguratorVersionInfo;
-                sVersionZEROMATCConfigurator = SearchVersion(sPath, "Applications:", "ZEROMATIC Configurator");
+                sVersionZEROMATICConfigurator = SearchVersion(sPath, "Applications:", "ZEROMATIC Configurator");
             }
             else
             {
                 try
                 {
-                    sVersionZEROMATCConfigurator = FileVersionInfo.GetVersionInfo(Properties.Settings.Default.ZEROMATICConfigurator).ProductVersion;
+                    sVersionZEROMATICConfigurator = FileVersionInfo.GetVersionInfo(Properties.Settings.Default.ZEROMATICConfigurator).ProductVersion;
                 }
                 catch
                 {
-                    sVersionZEROMATCConfigurator = "";
+                    sVersionZEROMATICConfigurator = "";
                 }
             }
 
@@ -352,7 +352,7 @@ namespace TeldeVan
             btnCalsariaDYNAMDownload.Text += "\r\n" + sVersionDynamII;
             btnCalsariaPLOTDownload.Text += "\r\n" + sVersionCalsariaPLOT;
             btnCalsariaINSERTDownload.Text += "\r\n" + sVersionWynsert;
-            btnZEROMATICInstallation.Text += "\r\n" + sVersionZEROMATCConfigurator;
+            btnZEROMATICInstallation.Text += "\r\n" + sVersionZEROMATICConfigurator;
             btnZEROTRONICInstallation.Text += "\r\n" + sVersionZEROTRONICCommunicator;
             btnFirmwareInstallation.Text += "\r\n" + sVersionFirmwareLoader;
             btnLEDCrossConfigInstallation.Text += "\r\n" + sVersionLEDCrossConfig;
