@@ -384,7 +384,7 @@ namespace TeldeVan
 
                     // UseShellExecute is left at its .NET Framework default of true, and the
                     // folder and program name are joined with a backslash.
-                    System.Diagnostics.Process p = new System.Diagnostics.Process()
+                    System.Diagnostics.Process calsariaPlotProcess = new System.Diagnostics.Process()
                     {
                         StartInfo =
                         {
@@ -393,7 +393,7 @@ namespace TeldeVan
                         }
                     };
 
-                    p.Start();
+                    calsariaPlotProcess.Start();
 
                     TerminateProgramm();
                 }
