@@ -60,10 +60,10 @@ namespace TeldeVan
                     Thread.Sleep(100);
                 }
                 Directory.CreateDirectory(folderPath);
-                string file2 = folderPath + this.sDownloadName;
+                string filePath = folderPath + this.sDownloadName;
                 // Creates an empty file at the target path and closes the handle at once, so the
                 // handle is not still open when the download writes to that path.
-                File.Create(file2).Dispose();
+                File.Create(filePath).Dispose();
                 ServicePointManager.Expect100Continue = true;
                 // Bypassing the cache on both the request policy and the header makes sure a fresh
                 // installer is fetched instead of a stored copy.
@@ -74,7 +74,7 @@ namespace TeldeVan
                 this.lblDownloadTeldeVan.Visible = false;
                 // All bars start again from zero, since the progress handler below writes to every
                 // bar and not just to the visible ones.
-                int value = this.progressDownload.Value = this.progressBarDownloadCalsariaSPEC.Value = this.progressBarDownloadCalsariaSPEC_E.Value = this.progressBarDownloadCalsariaSPEC_P.Value = this.progressBarDownloadCalsariaCHART.Value = this.progressBarDownloadCalsariaDYNAM.Value = this.progressBarDownloadCalsariaPLOT.Value = this.progressBarDownloadCalsariaINSERT.Value = this.progressBarDownloadConfigurator.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadZEROTRONIC.Value = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = 0;
+                this.progressDownload.Value = this.progressBarDownloadCalsariaSPEC.Value = this.progressBarDownloadCalsariaSPEC_E.Value = this.progressBarDownloadCalsariaSPEC_P.Value = this.progressBarDownloadCalsariaCHART.Value = this.progressBarDownloadCalsariaDYNAM.Value = this.progressBarDownloadCalsariaPLOT.Value = this.progressBarDownloadCalsariaINSERT.Value = this.progressBarDownloadConfigurator.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadLEDCorssConfig.Value = this.progressBarDownloadZEROTRONIC.Value = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = 0;
                 // The URL is compared with each configured setting to choose which bars to show; a
                 // URL that matches none of them shows no bar, but the download still runs.
                 if (_sUrl == TeldeVan.Properties.Settings.Default.TeldeVan)
@@ -129,27 +129,27 @@ namespace TeldeVan
                 // because every copy writes the same value to every bar.
                 this.wc.DownloadProgressChanged += delegate (object s, DownloadProgressChangedEventArgs e)
                 {
-                    // One percentage is copied down the chain into every bar; the hidden bars are
+                    // One percentage is written into every bar; the hidden bars are
                     // updated too, which is harmless.
-                    int num = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = e.ProgressPercentage;
-                    int value2 = this.progressBarDownloadZEROTRONIC.Value = num;
-                    int value3 = this.progressBarDownloadLEDCorssConfig.Value = value2;
-                    int value4 = this.progressBarDownloadLEDCorssConfig.Value = value3;
-                    int value5 = this.progressBarDownloadConfigurator.Value = value4;
-                    int value6 = this.progressBarDownloadCalsariaINSERT.Value = value5;
-                    int value7 = this.progressBarDownloadCalsariaPLOT.Value = value6;
-                    int value8 = this.progressBarDownloadCalsariaDYNAM.Value = value7;
-                    int value9 = this.progressBarDownloadCalsariaCHART.Value = value8;
-                    int value10 = this.progressBarDownloadCalsariaSPEC_P.Value = value9;
-                    int value11 = this.progressBarDownloadCalsariaSPEC_E.Value = value10;
-                    int value12 = this.progressBarDownloadCalsariaSPEC.Value = value11;
-                    int value13 = this.progressDownload.Value = value12;
+                    int percent = this.progressBarDownloadFirmwareLoader.Value = this.progressBarDownloadLabEXCELClino.Value = e.ProgressPercentage;
+                    this.progressBarDownloadZEROTRONIC.Value = percent;
+                    this.progressBarDownloadLEDCorssConfig.Value = percent;
+                    this.progressBarDownloadLEDCorssConfig.Value = percent;
+                    this.progressBarDownloadConfigurator.Value = percent;
+                    this.progressBarDownloadCalsariaINSERT.Value = percent;
+                    this.progressBarDownloadCalsariaPLOT.Value = percent;
+                    this.progressBarDownloadCalsariaDYNAM.Value = percent;
+                    this.progressBarDownloadCalsariaCHART.Value = percent;
+                    this.progressBarDownloadCalsariaSPEC_P.Value = percent;
+                    this.progressBarDownloadCalsariaSPEC_E.Value = percent;
+                    this.progressBarDownloadCalsariaSPEC.Value = percent;
+                    this.progressDownload.Value = percent;
                 };
                 // Removing the handler before adding it keeps exactly one completion handler
                 // attached, however many downloads have been started.
                 this.wc.DownloadFileCompleted -= new AsyncCompletedEventHandler(this.Wc_DownloadFileCompleted);
                 this.wc.DownloadFileCompleted += new AsyncCompletedEventHandler(this.Wc_DownloadFileCompleted);
-                this.wc.DownloadFileAsync(new Uri(_sUrl), file2);
+                this.wc.DownloadFileAsync(new Uri(_sUrl), filePath);
             }
             catch (Exception ex)
             {
@@ -380,8 +380,8 @@ namespace TeldeVan
         
         private void InterfaceSelected()
         {
-            // 30 is the value that FocusGroup maps back to the INSERT tab on the next start.
-            TeldeVan.Properties.Settings.Default.LastGroup = 30;
+            // FocusGroup maps this value back to the INSERT tab on the next start.
+            TeldeVan.Properties.Settings.Default.LastGroup = (int)formTeldeVan.ProgramTabs.calsariaINSERT;
             TeldeVan.Properties.Settings.Default.Save();
             this.CheckLicenseCalsariaINSERT();
             base.ActiveControl = this.btnCalsariaINSERTStart;
@@ -404,7 +404,7 @@ namespace TeldeVan
         /// Opens the download of the new TeldeVan version, which the refused-download message
         /// points users to, with the shell.
         /// </summary>
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void teldeVan3Link_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
@@ -464,21 +464,21 @@ namespace TeldeVan
             this.btnCancelDownload.Text = Translations.sCancelDownload;
 
             string text2;
-            string[] array = Application.ProductVersion.Split(new char[]
+            string[] ownVersionParts = Application.ProductVersion.Split(new char[]
             {
                 '.'
             });
             string info = TeldeVan.Properties.Settings.Default.TeldeVanVersionInfo;
-            string text3 = this.SearchVersion(info, "Software teldeVan", "Version");
-            if (text3 != null)
+            string latestVersion = this.SearchVersion(info, "Software teldeVan", "Version");
+            if (latestVersion != null)
             {
-                string[] array2 = text3.Split(new char[]
+                string[] latestVersionParts = latestVersion.Split(new char[]
                 {
                     '.'
                 });
-                for (int i = 0; i < Math.Min(array.Length, array2.Length); i++)
+                for (int i = 0; i < Math.Min(ownVersionParts.Length, latestVersionParts.Length); i++)
                 {
-                    if (Convert.ToInt32(array[i]) < Convert.ToInt32(array2[i]))
+                    if (Convert.ToInt32(ownVersionParts[i]) < Convert.ToInt32(latestVersionParts[i]))
                     {
                         this.lblNewVersion.Visible = true;
                         this.lblDownloadTeldeVan.Visible = true;
@@ -486,15 +486,15 @@ namespace TeldeVan
                         // current UI is German.
                         if (this.btnLanguage.Text == "En")
                         {
-                            this.lblNewVersion.Text = "Neue Version: " + text3 + " verfügbar!";
+                            this.lblNewVersion.Text = "Neue Version: " + latestVersion + " verfügbar!";
                             this.lblDownloadTeldeVan.Text = "Hier klicken zum herunterladen";
                             break;
                         }
-                        this.lblNewVersion.Text = "New version: " + text3 + " available!";
+                        this.lblNewVersion.Text = "New version: " + latestVersion + " available!";
                         this.lblDownloadTeldeVan.Text = "Click here to download";
                         break;
                     }
-                    else if (Convert.ToInt32(array[i]) > Convert.ToInt32(array2[i]))
+                    else if (Convert.ToInt32(ownVersionParts[i]) > Convert.ToInt32(latestVersionParts[i]))
                     {
                         break;
                     }
@@ -584,23 +584,20 @@ namespace TeldeVan
                     fileName = this.sCalsariaSPECPath + this.sCalsariaSPECName;
                 }
 
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
                     // Some file version strings use ", " as the separator; it is turned into dots
                     // so it matches the dotted form.
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaSPECInstalled_E;
-                    obj.Text = obj.Text + "\r\n" + text6;
-                    Button obj2 = this.btnCalsariaSPECInstalled_P;
-                    obj2.Text = obj2.Text + "\r\n" + text6;
-                    Button obj3 = this.btnCalsariaSPECInstalled;
-                    obj3.Text = obj3.Text + "\r\n" + text6;
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaSPECInstalled_E.Text = this.btnCalsariaSPECInstalled_E.Text + "\r\n" + fileVersion;
+                    this.btnCalsariaSPECInstalled_P.Text = this.btnCalsariaSPECInstalled_P.Text + "\r\n" + fileVersion;
+                    this.btnCalsariaSPECInstalled.Text = this.btnCalsariaSPECInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             this.bCalsariaDYNAMInstalled = false;
@@ -651,20 +648,18 @@ namespace TeldeVan
                 }
                 string fileName = this.sCalsariaDYNAMPath ?? "";
 
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaDYNAMInstalled;
-                    obj.Text = obj.Text + "\r\n" + text6;
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaDYNAMInstalled.Text = this.btnCalsariaDYNAMInstalled.Text + "\r\n" + fileVersion;
 
-                    Button obj2 = this.btnCalsariaCHARTInstalled;
-                    obj2.Text = obj2.Text + "\r\n" + text6;
+                    this.btnCalsariaCHARTInstalled.Text = this.btnCalsariaCHARTInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             this.bCalsariaPLOTInstalled = false;
@@ -682,17 +677,16 @@ namespace TeldeVan
                 // from the host exe.
                 string path = Path.Combine(sCalsariaPLOTPath, "application", "calsariaPLOT.dll");
 
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(path).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(path).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaPLOTInstalled;
-                    obj.Text = obj.Text + "\r\n" + text6;
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaPLOTInstalled.Text = this.btnCalsariaPLOTInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             this.sCalsariaINSERTName = "Wynsert.exe";
@@ -763,17 +757,16 @@ namespace TeldeVan
                 {
                     fileName = this.sCalsariaINSERTPath + this.sCalsariaINSERTName;
                 }
-                string text6 = null;
+                string fileVersion = null;
                 try
                 {
-                    text6 = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
+                    fileVersion = FileVersionInfo.GetVersionInfo(fileName).FileVersion;
                 }
                 catch { }
-                if (text6 != null)
+                if (fileVersion != null)
                 {
-                    text6 = text6.Replace(", ", ".");
-                    Button obj = this.btnCalsariaINSERTInstalled;
-                    obj.Text = obj.Text + "\r\n" + text6;                    
+                    fileVersion = fileVersion.Replace(", ", ".");
+                    this.btnCalsariaINSERTInstalled.Text = this.btnCalsariaINSERTInstalled.Text + "\r\n" + fileVersion;
                 }
             }
             // The internet and update check runs in the background so the form can load without
@@ -784,9 +777,8 @@ namespace TeldeVan
 
         private void MonitoringSelected(bool _bCalsariaChart = false, bool _bCalsariaPlot = false)
         {
-            // Saves the group code: 21 is PLOT, 20 is CHART, anything else is 22 (DYNAM). PLOT
-            // wins when both flags are set.
-            TeldeVan.Properties.Settings.Default.LastGroup = (_bCalsariaPlot ? 21 : (_bCalsariaChart ? 20 : 22));
+            // Saves the group: PLOT wins when both flags are set, and with neither it is DYNAM.
+            TeldeVan.Properties.Settings.Default.LastGroup = (int)(_bCalsariaPlot ? formTeldeVan.ProgramTabs.calsariaPLOT : (_bCalsariaChart ? formTeldeVan.ProgramTabs.calsariaCHART : formTeldeVan.ProgramTabs.calsariaDYNAM));
             TeldeVan.Properties.Settings.Default.Save();
             this.CheckLicenseCalsariaDYNAM();
             if (_bCalsariaChart)
