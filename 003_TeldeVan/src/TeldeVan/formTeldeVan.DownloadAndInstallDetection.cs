@@ -277,29 +277,29 @@ namespace TeldeVan
             {
                 // The default value holds the full path to the exe; when it is empty, the Path
                 // value, which holds only a folder, is used instead, with a trailing separator.
-                string text = Convert.ToString(registryKey.GetValue(""));
-                if (text.Equals(String.Empty))
+                string sFolder = Convert.ToString(registryKey.GetValue(""));
+                if (sFolder.Equals(String.Empty))
                 {
-                    text = Convert.ToString(registryKey.GetValue("Path"));
-                    if (text != String.Empty && !text.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    sFolder = Convert.ToString(registryKey.GetValue("Path"));
+                    if (sFolder != String.Empty && !sFolder.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        text += Path.DirectorySeparatorChar;
+                        sFolder += Path.DirectorySeparatorChar;
                     }
                 }
                 else
                 {
                     // Strips the file name but keeps the trailing backslash, so the exe name can
                     // be appended directly; for example "C:\X\a.exe" becomes "C:\X\".
-                    text = text.Remove(text.LastIndexOf('\\') + 1);
+                    sFolder = sFolder.Remove(sFolder.LastIndexOf('\\') + 1);
                 }
                 registryKey.Close();
                 // The file that is checked on disk can differ from the registry key name: "_Beta"
                 // is removed and "calsariaSPEC" is mapped to "Calsaria.Mts.App". A key that
                 // includes a "calsariaSPEC\" prefix is also turned into a subfolder by this
                 // mapping.
-                if (File.Exists(text + app.Replace("_Beta", "").Replace("calsariaSPEC", "Calsaria.Mts.App")))
+                if (File.Exists(sFolder + app.Replace("_Beta", "").Replace("calsariaSPEC", "Calsaria.Mts.App")))
                 {
-                    return text;
+                    return sFolder;
                 }
                 return String.Empty;
             }
@@ -317,10 +317,10 @@ namespace TeldeVan
             {
                 return path;
             }
-            string path2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "Calsaria", "calsariaDYNAM", "calsariaDYNAM.exe");
-            if (File.Exists(path2))
+            string pathX86 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "Calsaria", "calsariaDYNAM", "calsariaDYNAM.exe");
+            if (File.Exists(pathX86))
             {
-                return path2;
+                return pathX86;
             }
             return String.Empty;
         }
@@ -340,13 +340,12 @@ namespace TeldeVan
         /// </summary>
         private string GetCalsariaSPECPath(string sProgramName)
         {
-            string text = string.Empty;
-            text = GetPathFromRegistry(sProgramName);
-            if (text == string.Empty)
+            string sPath = GetPathFromRegistry(sProgramName);
+            if (sPath == string.Empty)
             {
-                text = GetPathFromRegistry("calsariaSPEC\\" + sProgramName);
+                sPath = GetPathFromRegistry("calsariaSPEC\\" + sProgramName);
             }
-            return text;
+            return sPath;
         }
 
         private string GetWynsertPath()
@@ -363,14 +362,14 @@ namespace TeldeVan
         {
             try
             {
-                string text = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + Application.CompanyName + "\\" + Application.ProductName + "\\config\\wyBus.ini";
-                string text2 = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + "\\" + Application.CompanyName + "\\" + Application.ProductName + "\\log";
-                string text3 = text2 + "\\wyBus.log";
-                if (!Directory.Exists(text2))
+                string sIniFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + Application.CompanyName + "\\" + Application.ProductName + "\\config\\wyBus.ini";
+                string sLogDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + "\\" + Application.CompanyName + "\\" + Application.ProductName + "\\log";
+                string sLogFile = sLogDir + "\\wyBus.log";
+                if (!Directory.Exists(sLogDir))
                 {
-                    Directory.CreateDirectory(text2);
+                    Directory.CreateDirectory(sLogDir);
                 }
-                this.objWyBus = new WyBus(text, text3, 512, 4, Application.ProductName, WyBusLogLevel.Error, WyBusLogLevel.Error, PortDetectionType.AllPorts);
+                this.objWyBus = new WyBus(sIniFile, sLogFile, 512, 4, Application.ProductName, WyBusLogLevel.Error, WyBusLogLevel.Error, PortDetectionType.AllPorts);
             }
             catch (Exception ex)
             {
@@ -463,7 +462,7 @@ namespace TeldeVan
             this.lblLegacySoftware.Text = Translations.sLegacySoftware;
             this.btnCancelDownload.Text = Translations.sCancelDownload;
 
-            string text2;
+            string sFoundPath;
             string[] ownVersionParts = Application.ProductVersion.Split(new char[]
             {
                 '.'
@@ -504,37 +503,37 @@ namespace TeldeVan
             this.sCalsariaSPECName = "Calsaria.Mts.App.exe";
             // The configured alternative path is concatenated directly, so it must begin and end
             // with a backslash.
-            string text4 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + TeldeVan.Properties.Settings.Default.calsariaSPECAlternativePath + this.sCalsariaSPECName;
-            if (File.Exists(text4))
+            string sSPECPathProgramFiles = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + TeldeVan.Properties.Settings.Default.calsariaSPECAlternativePath + this.sCalsariaSPECName;
+            if (File.Exists(sSPECPathProgramFiles))
             {
                 this.bCalsariaSPECInstalled = true;
                 this.CalsariaSPECEnable(true);
-                this.sCalsariaSPECPath = text4;
+                this.sCalsariaSPECPath = sSPECPathProgramFiles;
             }
             else
             {
-                text2 = this.GetCalsariaSPECPath(this.sCalsariaSPECName);
-                if (text2 != String.Empty)
+                sFoundPath = this.GetCalsariaSPECPath(this.sCalsariaSPECName);
+                if (sFoundPath != String.Empty)
                 {
                     this.bCalsariaSPECInstalled = true;
                     this.CalsariaSPECEnable(true);
-                    this.sCalsariaSPECPath = text2;
+                    this.sCalsariaSPECPath = sFoundPath;
                     // Stores the found path only when the setting exists; the same null guard is
                     // used for the DYNAM and INSERT paths below.
                     if (TeldeVan.Properties.Settings.Default.calsariaSPECPath != null)
                     {
-                        TeldeVan.Properties.Settings.Default.calsariaSPECPath = text2;
+                        TeldeVan.Properties.Settings.Default.calsariaSPECPath = sFoundPath;
                         TeldeVan.Properties.Settings.Default.Save();
                     }
                 }
                 else if (TeldeVan.Properties.Settings.Default.calsariaSPECAlternativePath != null && TeldeVan.Properties.Settings.Default.calsariaSPECAlternativePath != String.Empty)
                 {
-                    string text5 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + TeldeVan.Properties.Settings.Default.calsariaSPECAlternativePath + this.sCalsariaSPECName;
-                    if (File.Exists(text5))
+                    string sSPECPathProgramFilesX86 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + TeldeVan.Properties.Settings.Default.calsariaSPECAlternativePath + this.sCalsariaSPECName;
+                    if (File.Exists(sSPECPathProgramFilesX86))
                     {
                         this.bCalsariaSPECInstalled = true;
                         this.CalsariaSPECEnable(true);
-                        this.sCalsariaSPECPath = text5;
+                        this.sCalsariaSPECPath = sSPECPathProgramFilesX86;
                     }
                     else
                     {
@@ -604,22 +603,22 @@ namespace TeldeVan
             // The legacy name is the default; it is switched to the new exe name only when the new
             // install is found in Program Files.
             this.sCalsariaDYNAMName = "Dynam II.exe";
-            text2 = this.GetCalsariaDYNAMPath();
-            if (text2 != String.Empty)
+            sFoundPath = this.GetCalsariaDYNAMPath();
+            if (sFoundPath != String.Empty)
             {
                 this.sCalsariaDYNAMName = "calsariaDYNAM.exe";
             }
             else
             {
-                text2 = this.GetDynamIIPath();
+                sFoundPath = this.GetDynamIIPath();
             }
-            if (text2 != String.Empty)
+            if (sFoundPath != String.Empty)
             {
                 this.bCalsariaDYNAMInstalled = true;
-                this.sCalsariaDYNAMPath = text2;
+                this.sCalsariaDYNAMPath = sFoundPath;
                 if (TeldeVan.Properties.Settings.Default.DynamIIPath != null)
                 {
-                    TeldeVan.Properties.Settings.Default.DynamIIPath = text2;
+                    TeldeVan.Properties.Settings.Default.DynamIIPath = sFoundPath;
                     TeldeVan.Properties.Settings.Default.Save();
                 }
             }
@@ -627,11 +626,11 @@ namespace TeldeVan
             {
                 // Unlike the other alternative paths, a backslash is inserted here before the
                 // setting.
-                string text7 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\" + TeldeVan.Properties.Settings.Default.DynamIIAlternativePath + this.sCalsariaDYNAMName;
-                if (File.Exists(text7))
+                string sDYNAMPathProgramFilesX86 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\" + TeldeVan.Properties.Settings.Default.DynamIIAlternativePath + this.sCalsariaDYNAMName;
+                if (File.Exists(sDYNAMPathProgramFilesX86))
                 {
                     this.bCalsariaDYNAMInstalled = true;
-                    this.sCalsariaDYNAMPath = text7;
+                    this.sCalsariaDYNAMPath = sDYNAMPathProgramFilesX86;
                 }
             }
             else if (TeldeVan.Properties.Settings.Default.DynamIIPath != null)
@@ -664,11 +663,11 @@ namespace TeldeVan
             }
             this.bCalsariaPLOTInstalled = false;
             this.sCalsariaPLOTName = "calsariaWEBVIEW.exe";
-            text2 = this.GetCalsariaPLOTPath();
-            if (text2 != String.Empty)
+            sFoundPath = this.GetCalsariaPLOTPath();
+            if (sFoundPath != String.Empty)
             {
                 this.bCalsariaPLOTInstalled = true;
-                this.sCalsariaPLOTPath = text2;
+                this.sCalsariaPLOTPath = sFoundPath;
             }
             this.CalsariaPLOTEnable(this.bCalsariaPLOTInstalled);
             if (this.sCalsariaPLOTPath != null && !this.sCalsariaPLOTPath.Equals(String.Empty))
@@ -691,46 +690,46 @@ namespace TeldeVan
             }
             this.sCalsariaINSERTName = "Wynsert.exe";
             // A direct hit in Program Files is followed by the registry fallbacks; in both cases
-            // text2 carries the result into the common handling below.
-            string path2 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "Calsaria", "calsariaINSERT", this.sCalsariaINSERTName);
-            if (File.Exists(path2))
+            // sFoundPath carries the result into the common handling below.
+            string sINSERTPathProgramFiles = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "Calsaria", "calsariaINSERT", this.sCalsariaINSERTName);
+            if (File.Exists(sINSERTPathProgramFiles))
             {
                 this.bCalsariaINSERTInstalled = true;
                 this.CalsariaINSERTEnable(true);
-                this.sCalsariaINSERTPath = path2;
-                text2 = path2;
+                this.sCalsariaINSERTPath = sINSERTPathProgramFiles;
+                sFoundPath = sINSERTPathProgramFiles;
             }
             else
             {
-                text2 = this.GetCalsariaINSERTPath();
-                if (text2 != String.Empty)
+                sFoundPath = this.GetCalsariaINSERTPath();
+                if (sFoundPath != String.Empty)
                 {
                     this.sCalsariaINSERTName = "calsariaINSERT.exe";
                 }
                 else
                 {
-                    text2 = this.GetWynsertPath();
+                    sFoundPath = this.GetWynsertPath();
                 }
             }
-            if (text2 != String.Empty)
+            if (sFoundPath != String.Empty)
             {
                 this.bCalsariaINSERTInstalled = true;
                 this.CalsariaINSERTEnable(true);
-                this.sCalsariaINSERTPath = text2;
+                this.sCalsariaINSERTPath = sFoundPath;
                 if (TeldeVan.Properties.Settings.Default.WynsertPath != null)
                 {
-                    TeldeVan.Properties.Settings.Default.WynsertPath = text2;
+                    TeldeVan.Properties.Settings.Default.WynsertPath = sFoundPath;
                     TeldeVan.Properties.Settings.Default.Save();
                 }
             }
             else if (TeldeVan.Properties.Settings.Default.WynsertAlternativePath != null && TeldeVan.Properties.Settings.Default.WynsertAlternativePath != String.Empty)
             {
-                string text9 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + TeldeVan.Properties.Settings.Default.WynsertAlternativePath + this.sCalsariaINSERTName;
-                if (File.Exists(text9))
+                string sINSERTPathProgramFilesX86 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + TeldeVan.Properties.Settings.Default.WynsertAlternativePath + this.sCalsariaINSERTName;
+                if (File.Exists(sINSERTPathProgramFilesX86))
                 {
                     this.bCalsariaINSERTInstalled = true;
                     this.CalsariaINSERTEnable(true);
-                    this.sCalsariaINSERTPath = text9;
+                    this.sCalsariaINSERTPath = sINSERTPathProgramFilesX86;
                 }
                 else
                 {
